@@ -1,0 +1,237 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Xml.Serialization;
+using Intuit.Engine.FormRecognition.OCREngine;
+using Intuit.Engine.FormRecognition.OCRSDKAccess;
+using Intuit.Engine.FormRecognition.OCRShared;
+using Intuit.Engine.FormRecognition.Recognition.OCR.RecognitionInfo;
+namespace Intuit.Engine.FormRecognition.Recognition.OCR
+{
+	/// <summary>
+	/// Finds checkboxes in one zone of a single-page image by calling the native mark-reading
+	/// library, then recognizes each found box to decide whether it is ticked.
+	/// </summary>
+	public class OCRProcessCheckBoxZone
+	{
+		/// <summary>
+		/// Fixed name of the file the native library writes into the results directory;
+		/// ProcessCheckboxes builds the same path from a literal.
+		/// </summary>
+		private const string cResultsFileName = "xboxrslt.xml";
+		[DllImport("KFLOCR.DLL", EntryPoint = "ProcessImage", CharSet = CharSet.Ansi, SetLastError = true, ExactSpelling = true, CallingConvention = CallingConvention.StdCall)]
+		private static extern void ProcessImage(string imageFileName, string parametersFilename, string resultsDirectory);
+		private static string CreateParameterFile(OCROMRParameters parameters, int targetDPI)
+		{
+			XMLOMRParameters xMLOMRParameters = new XMLOMRParameters();
+			// Reference resolution of the values in OCROMRParameters.
+			int baseDPI = 300;
+			// Area scales with the square of the ratio: 400 at 300 DPI becomes sqrt(400)=20, times
+			// 2 = 40, squared = 1600 at 600 DPI.
+			double area = OCRProcessCheckBoxZone.AdjustAreaForDPI(targetDPI, baseDPI, parameters.CheckboxArea);
+			xMLOMRParameters.AcceptableCheckboxArea = Convert.ToInt32(Math.Round(area));
+			xMLOMRParameters.AcceptableCheckboxAreaTolerance = parameters.CheckboxAreaTolerance;
+			xMLOMRParameters.AcceptableCheckboxRatio = parameters.CheckboxRatio;
+			xMLOMRParameters.AcceptableCheckboxRatiolTolerance = parameters.CheckboxRatiolTolerance;
+			xMLOMRParameters.FillPercentage = parameters.FillPercentage;
+			// Linear sizes scale with the plain ratio: a window of 10 pixels at 300 DPI becomes 20
+			// at 600 DPI and 5 at 150 DPI.
+			double ratio = (double)targetDPI / (double)baseDPI;
+			xMLOMRParameters.HorizontalWindowSizeX = OCRProcessCheckBoxZone.AdjustPixelsForDPI(ratio, parameters.HorizontalWindowSizeX);
+			xMLOMRParameters.HorizontalWindowSizeY = OCRProcessCheckBoxZone.AdjustPixelsForDPI(ratio, parameters.HorizontalWindowSizeY);
+			xMLOMRParameters.MaximumLineLength = OCRProcessCheckBoxZone.AdjustPixelsForDPI(ratio, parameters.MaximumLineLength);
+			string tempFilename = OCRUtil.GetTempFilename(".ocr");
+			xMLOMRParameters.Debug = RecognitionConfig.Instance.Debug;
+			// CreateNewMode throws if the temp name already exists rather than overwriting another
+			// file.
+			FileStream fileStream = new FileStream(tempFilename, FileMode.CreateNew);
+			try
+			{
+				XmlSerializer xmlSerializer = new XmlSerializer(typeof(XMLOMRParameters));
+				xmlSerializer.Serialize(fileStream, xMLOMRParameters);
+			}
+			finally
+			{
+				fileStream.Close();
+			}
+			return tempFilename;
+		}
+		private static int AdjustPixelsForDPI(double ratio, int pixels)
+		{
+			return Convert.ToInt32(Math.Round((double)pixels * ratio));
+		}
+		private static double AdjustAreaForDPI(int targetDPI, int baseDPI, int originalArea)
+		{
+			// Equivalent to area * ratio * ratio; going through the side length keeps the rule as
+			// scaling a square box's side.
+			double ratio = (double)targetDPI / (double)baseDPI;
+			double area = (double)originalArea;
+			area = Math.Sqrt(area);
+			area *= ratio;
+			return area * area;
+		}
+		public void Process(RecognitionInfo.OriginalZoneCollection oZones, string imageFilename, RecognitionInfo.RecZone recZone, OCROMRParameters parameters)
+		{
+			OCRProcessCheckBoxZone.CheckParameters(imageFilename, recZone, parameters);
+			using (IOCRDocument iOCRDocument = OCRProEngine.Instance.CreateNewDocument(imageFilename))
+			{
+				// Only one page is accepted because the parameters are scaled to that page's
+				// horizontal DPI and zones are placed on that page.
+				if (iOCRDocument.PageCount != 1)
+				{
+					throw new InvalidOperationException("OCRDocument must have 1 page only.");
+				}
+				IOCRPage iOCRPage = iOCRDocument.Pages[0];
+				// The parameter file is a temp file, deleted in the finally block whatever happens
+				// during processing.
+				string text = OCRProcessCheckBoxZone.CreateParameterFile(parameters, iOCRPage.Image.DPIX);
+				try
+				{
+					RecognitionInfo.RecBaseZone checkBoxZone = OCRProcessCheckBoxZone.GetCheckBoxZone(recZone, oZones);
+					XMLKFLOCRResults xMLKFLOCRResults = OCRProcessCheckBoxZone.ProcessCheckboxes(checkBoxZone, iOCRPage, text);
+					// Marked as recognized even when the library finds no boxes, so an empty
+					// CheckBoxes list then means none were detected.
+					recZone.CheckboxRecognized = true;
+					if (xMLKFLOCRResults != null)
+					{
+						// Offsets use the searched zone's top-left corner because the library
+						// reported coordinates relative to the cropped image.
+						if (OCRProcessCheckBoxZone.CreateZones(xMLKFLOCRResults, checkBoxZone.Top, checkBoxZone.Left, iOCRPage))
+						{
+							iOCRPage.Recognize();
+							OCRProcessCheckBoxZone.CreateCheckboxResults(iOCRPage, recZone);
+						}
+					}
+				}
+				finally
+				{
+					File.Delete(text);
+				}
+			}
+		}
+		private static void CreateCheckboxResults(IOCRPage page, RecognitionInfo.RecZone recZone)
+		{
+			if (OCRProEngine.Instance.SDKType == SDKType.IPro)
+			{
+				OCRProcessCheckBoxZone.CreateIProCheckboxResults(page, recZone);
+				return;
+			}
+			OCRProcessCheckBoxZone.CreateRecAPICheckboxResults(page, recZone);
+		}
+		private static void CreateRecAPICheckboxResults(IOCRPage page, RecognitionInfo.RecZone recZone)
+		{
+			for (int i = 0; i < page.OCRZones.Count; i++)
+			{
+				IOCRCharacters characters = page.OCRZones[i].Characters;
+				string text = characters.Text.Trim();
+				bool flag = false;
+				// Reads the character at the zone's own index in the zone text; a zone whose text
+				// is shorter than its index counts as unticked.
+				if (i < text.Length)
+				{
+					flag = (text[i] == '1');
+				}
+				RecognitionInfo.RecCheckBoxResult value = new RecognitionInfo.RecCheckBoxResult(string.Empty, flag, RecognitionInfo.ZoneSearchDirection.Up);
+				recZone.CheckBoxes.Add(value);
+			}
+		}
+		private static void CreateIProCheckboxResults(IOCRPage page, RecognitionInfo.RecZone recZone)
+		{
+			foreach (IOCRZone iOCRZone in page.OCRZones)
+			{
+				IOCRCharacters characters = iOCRZone.Characters;
+				// A box counts as ticked only when its whole trimmed text is exactly "1".
+				RecognitionInfo.RecCheckBoxResult value = new RecognitionInfo.RecCheckBoxResult(string.Empty, characters.Text.Trim() == "1", RecognitionInfo.ZoneSearchDirection.Up);
+				recZone.CheckBoxes.Add(value);
+			}
+		}
+		private static bool CreateZones(XMLKFLOCRResults results, int offsetY, int offsetX, IOCRPage page)
+		{
+			// Returns false with no boxes so the page keeps its zones and is not recognized again.
+			if (results.XMLOMRRectangle == null || results.XMLOMRRectangle.Length == 0)
+			{
+				return false;
+			}
+			// Existing user zones are removed so recognition runs only on the checkbox zones
+			// created below.
+			page.ClearUserZones();
+			XMLKFLOCRResultsXMLOMRRectangle[] xMLOMRRectangle = results.XMLOMRRectangle;
+			for (int i = 0; i < xMLOMRRectangle.Length; i++)
+			{
+				XMLKFLOCRResultsXMLOMRRectangle xMLKFLOCRResultsXMLOMRRectangle = xMLOMRRectangle[i];
+				int top = xMLKFLOCRResultsXMLOMRRectangle.Top + offsetY;
+				int left = xMLKFLOCRResultsXMLOMRRectangle.Left + offsetX;
+				int right = xMLKFLOCRResultsXMLOMRRectangle.Right + offsetX;
+				int bottom = xMLKFLOCRResultsXMLOMRRectangle.Bottom + offsetY;
+				page.CreateUserZone(left, top, right, bottom, ZoneCreationType.AsAutomatic);
+			}
+			if (RecognitionConfig.Instance.Debug)
+			{
+				page.SaveZoneTemplate(string.Format("{0}{1}-checkboxes.zon", Path.GetTempPath(), page.PageNumber));
+			}
+			return true;
+		}
+		private static RecognitionInfo.RecBaseZone GetCheckBoxZone(RecognitionInfo.RecBaseZone recZone, RecognitionInfo.OriginalZoneCollection oZones)
+		{
+			// Uses the first original zone for which WithIn reports true, otherwise the
+			// recognition zone itself.
+			RecognitionInfo.RecBaseZone result = recZone;
+			foreach (RecognitionInfo.OriginalZone originalZone in oZones)
+			{
+				if (originalZone.WithIn(recZone))
+				{
+					result = originalZone;
+					break;
+				}
+			}
+			return result;
+		}
+		private static XMLKFLOCRResults ProcessCheckboxes(RecognitionInfo.RecBaseZone recZone, IOCRPage page, string parametersfileName)
+		{
+			string tempFileName = Path.GetTempFileName();
+			string tempPath = Path.GetTempPath();
+			// Only the zone's area is saved, so the library's coordinates start at that zone's
+			// corner.
+			page.SaveImageArea(ImageType.BMP, tempFileName, recZone.Left, recZone.Top, recZone.Right, recZone.Bottom);
+			OCRProcessCheckBoxZone.ProcessImage(tempFileName, parametersfileName, tempPath);
+			XMLKFLOCRResults result = OCRProcessCheckBoxZone.LoadResults(tempPath + "xboxrslt.xml");
+			// The results file is removed after loading so a later call cannot read stale results;
+			// if loading throws it is left behind.
+			File.Delete(tempPath + "xboxrslt.xml");
+			return result;
+		}
+		private static void CheckParameters(string imageFilename, RecognitionInfo.RecZone recZone, OCROMRParameters parameters)
+		{
+			// Only the empty string is rejected; null passes this check.
+			if (imageFilename == string.Empty)
+			{
+				throw new ArgumentNullException("imageFilename");
+			}
+			if (recZone == null)
+			{
+				throw new ArgumentNullException("recZone");
+			}
+			if (parameters == null)
+			{
+				throw new ArgumentNullException("parameters");
+			}
+		}
+		private static XMLKFLOCRResults LoadResults(string fileName)
+		{
+			XMLKFLOCRResults result = null;
+			FileStream fileStream = new FileStream(fileName, FileMode.Open);
+			try
+			{
+				XmlSerializer xmlSerializer = new XmlSerializer(typeof(XMLKFLOCRResults));
+				// Yields null if the file holds a different root type, which Process treats as no
+				// boxes found.
+				result = (xmlSerializer.Deserialize(fileStream) as XMLKFLOCRResults);
+			}
+			finally
+			{
+				fileStream.Close();
+			}
+			return result;
+		}
+	}
+}
