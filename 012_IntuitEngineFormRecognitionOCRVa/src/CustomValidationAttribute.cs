@@ -19,7 +19,9 @@ namespace Intuit.Engine.FormRecognition.OCRValidation
         public enum ValidationModeType
         {
             vEntity = 0,
-            vDocument = 1
+            vDocument = 1,
+            Automated = vEntity,
+            Document = vDocument
         }
 
 
@@ -59,5 +61,13 @@ namespace Intuit.Engine.FormRecognition.OCRValidation
             this.m_PluginDescription = pluginDescription;
             this.m_ValidationMode = validationMode;
         }	
+
+        /// <summary>
+        /// Checks that read the other documents of their set run in entity mode.
+        /// </summary>
+        public CustomValidationAttribute(string pluginName, string pluginDescription)
+            : this(pluginName, pluginDescription, ValidationModeType.vEntity)
+        {
+        }
 	}
 }

@@ -8,6 +8,9 @@ namespace Intuit.Engine.FormRecognition.OCRValidation
 		/// <summary>
 		/// Form flags the whole document instead of a single field.
 		/// </summary>
-		Form
+		Form,
+		All = FieldAndDescriptor,
+		OVALIDATE_ApplicationTo_Both = FieldAndDescriptor,
+		OTHERFORM = FieldAndDescriptor
 	}
 }

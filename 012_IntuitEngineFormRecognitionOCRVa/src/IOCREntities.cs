@@ -1,0 +1,11 @@
+using System.Collections;
+
+namespace Intuit.Engine.FormRecognition.OCRValidation
+{
+	/// <summary>
+	/// The entities of a summary; each item is an IOCREntity.
+	/// </summary>
+	public interface IOCREntities : IEnumerable
+	{
+	}
+}
