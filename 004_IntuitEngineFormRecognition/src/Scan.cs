@@ -1,6 +1,7 @@
 using System;
 using Intuit.Engine.FormRecognition.Scanning;
 using Intuit.Engine.FormRecognition.Interface;
+using Intuit.Engine.FormRecognition.OCRShared;
 
 namespace Intuit.Engine.FormRecognition
 {

@@ -251,10 +251,9 @@ namespace Intuit.Engine.FormRecognition.OCREngine
         /// The Delegate will be called when either LoadImage or LoadSettings is processed.
         /// 
         /// The method must have the following signature:
-        /// (string) GetPassword(IOCRDocument doc);
+        /// bool GetPassword(string prompt, out string password);
         /// 
-        /// Return string.empty to indicate that no password is available.  Null is not accepted and will
-        /// cause an exception to be thrown by the LoadImage or LoadSettings.
+        /// Return false to indicate that no password is available.
         /// </summary>
         public OCRGetPassword OnGetPassword
         {

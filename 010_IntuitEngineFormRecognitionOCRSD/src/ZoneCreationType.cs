@@ -1,0 +1,15 @@
+namespace Intuit.Engine.FormRecognition.OCRSDKAccess
+{
+    /// <summary>
+    /// Auto zones are read as text; Template zones are read as check marks ("1" or "0").
+    /// </summary>
+    public enum ZoneCreationType
+    {
+        Auto,
+        OCR = Auto,
+        ZONE_CREATION_NORMAL = Auto,
+        Template,
+        Background = Template,
+        AsAutomatic = Template
+    }
+}
