@@ -339,6 +339,9 @@ namespace Intuit.Engine.FormRecognition.OCRIProSDK
 				case Intuit.Engine.FormRecognition.OCRSDKAccess.ImageType.Png:
 					mPage.SaveImage(filename, IProPlus.tagIMF_FORMAT.IMF_PNG, index, false);
 					break;
+				case Intuit.Engine.FormRecognition.OCRSDKAccess.ImageType.PDF:
+					mPage.SaveImage(filename, IProPlus.tagIMF_FORMAT.IMF_PDF, index, false);
+					break;
 				default:
 					throw new System.InvalidOperationException(String.Format("Unable to save image type {0}.", imgType));
 			}
