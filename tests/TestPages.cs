@@ -43,16 +43,52 @@ namespace FormRecognition.Tests
 					}
 					g.FillRectangle(Brushes.Black, 1500, 700, 60, 60);
 				}
-				string file = Path.Combine(folder, name);
-				page.Save(file, ImageFormat.Bmp);
-				using (FileStream stream = File.OpenWrite(file))
-				{
-					stream.Seek(38, SeekOrigin.Begin);
-					stream.Write(BitConverter.GetBytes(11811), 0, 4);
-					stream.Write(BitConverter.GetBytes(11811), 0, 4);
-				}
-				return file;
+				return Save(page, folder, name);
 			}
+		}
+
+		private static string Save(Bitmap page, string folder, string name)
+		{
+			string file = Path.Combine(folder, name);
+			page.Save(file, ImageFormat.Bmp);
+			using (FileStream stream = File.OpenWrite(file))
+			{
+				stream.Seek(38, SeekOrigin.Begin);
+				stream.Write(BitConverter.GetBytes(11811), 0, 4);
+				stream.Write(BitConverter.GetBytes(11811), 0, 4);
+			}
+			return file;
+		}
+
+		/// <summary>
+		/// A W-2 page: each box a ruled rectangle with its label above its value.
+		/// </summary>
+		public static string W2(string folder, string name, string ssn, string wages)
+		{
+			using (Bitmap page = new Bitmap(2400, 1200, PixelFormat.Format24bppRgb))
+			{
+				using (Graphics g = Graphics.FromImage(page))
+				using (Font label = new Font("DejaVu Sans", 30, FontStyle.Regular, GraphicsUnit.Pixel))
+				using (Font value = new Font("DejaVu Sans", 44, FontStyle.Regular, GraphicsUnit.Pixel))
+				using (Pen pen = new Pen(Color.Black, 3))
+				{
+					g.Clear(Color.White);
+					Box(g, pen, label, value, 100, 100, 1000, 200, "a Employee's social security number", ssn);
+					Box(g, pen, label, value, 100, 300, 1000, 200, "b Employer identification number (EIN)", "12-3456789");
+					Box(g, pen, label, value, 100, 500, 1000, 300, "c Employer's name, address, and ZIP code", "ACME WIDGETS INC");
+					Box(g, pen, label, value, 1200, 100, 1000, 200, "1 Wages, tips, other compensation", wages);
+					Box(g, pen, label, value, 1200, 300, 1000, 200, "2 Federal income tax withheld", "6,789.01");
+					Box(g, pen, label, value, 1200, 500, 1000, 200, "Date of issue", "01.31.2024");
+				}
+				return Save(page, folder, name);
+			}
+		}
+
+		private static void Box(Graphics g, Pen pen, Font label, Font value, int x, int y, int width, int height, string caption, string text)
+		{
+			g.DrawRectangle(pen, x, y, width, height);
+			g.DrawString(caption, label, Brushes.Black, x + 20, y + 20);
+			g.DrawString(text, value, Brushes.Black, x + 40, y + 90);
 		}
 
 		public static string Run(string program, string arguments)

@@ -116,7 +116,7 @@ namespace Intuit.Engine.FormRecognition.Recognition
 			DiagnosticApplicableTo lclDiagApply;
 			switch(applyTo)
 			{
-				case OCRValidateApplicableTo.Validation:
+				case OCRValidateApplicableTo.Field:
 					lclDiagApply = DiagnosticApplicableTo.Field;
 					break;
 				case OCRValidateApplicableTo.Descriptor:

@@ -120,7 +120,7 @@ namespace Intuit.Engine.FormRecognition.Recognition
       CVSummary cvSummary = new CVSummary(mRecSummary, resultBuilder, mDocumentRules);
       try
       {
-        OCRFieldValidationPluginLauncher launcher = ValidationModuleLauncherFactory.OCRFieldValidationPluginLauncher;
+        IValidationModuleLauncher launcher = ValidationModuleLauncherFactory.OCRFieldValidationPluginLauncher;
         launcher.LaunchValidationModule(mCVAssemblyFilePath, cvSummary, null);
       }
       finally
@@ -160,7 +160,7 @@ namespace Intuit.Engine.FormRecognition.Recognition
       {
         if (!fields.Contains(diag.ItemID))
           if (diag.ItemID != "Form")
-            if (diag.Type == DiagnosticType.NoRecognition || diag.Type == DiagnosticType.CustomValidation)
+            if (diag.Type == DiagnosticType.Error || diag.Type == DiagnosticType.CustomValidation)
               fields.Add(diag.ItemID);
       }
 
@@ -263,9 +263,9 @@ namespace Intuit.Engine.FormRecognition.Recognition
       SDKType sdkType = OCRProEngine.Instance.SDKType;
       switch(sdkType)
       {
-        case SDKType.RecognitionAPI:
+        case SDKType.IPro:
           return new OCRProcessFormIPro();
-        case SDKType.CognitionAPI:
+        case SDKType.RecAPI:
           return new OCRProcessFormRecAPI();
         default:
           throw new InvalidOperationException(string.Format("Unhandled OCR engine type {0}", OCRProEngine.Instance.SDKType));

@@ -2,7 +2,6 @@
 using System;
 using System.Drawing;
 
-using Intuit.Engine.FormRecognition.Utility;
 using Intuit.Engine.FormRecognition.Recognition.OCR;
 #endregion
 

@@ -1,7 +1,6 @@
 #region Using Directives
 using System;
 
-using Intuit.Engine.FormRecognition.Utility;
 using Intuit.Engine.FormRecognition.Recognition.OCR;
 #endregion
 

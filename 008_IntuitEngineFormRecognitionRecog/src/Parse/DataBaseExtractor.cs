@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
+using Intuit.Engine.FormRecognition.Recognition.OCR;
 using Intuit.Engine.FormRecognition.Recognition.OCR.RecognitionInfo;
 using Intuit.Engine.FormRecognition.Recognition.Parse.Rules;
 using Intuit.Engine.FormRecognition.Recognition.Parse.Results;

@@ -475,7 +475,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
             string seperators = RecognitionConfig.Instance.DataTypeParameter
                                 (RuleDataType.Date, "AcceptedSeperators");
             int minSeperators = Convert.ToInt32
-                (RecognitionConfig.Instance.DataTypeParameter(RuleDataType.Date, "AcceptedSeperators"));
+                (RecognitionConfig.Instance.DataTypeParameter(RuleDataType.Date, "MinSeperators"));
             if (minSeperators < 1) minSeperators = 1;
             string result = @"[" + seperators + "]{1," + minSeperators.ToString() + "}";
 
@@ -517,7 +517,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                 string seperator = RecognitionConfig.Instance.DataTypeParameter
                     (RuleDataType.Date, "DateSeperator");
                 resValue.Value = ExpressionHelper.RunReplace
-                                (resValue.Value, seperator, DateTransformPattern());
+                                (resValue.Value, DateTransformPattern(), seperator);
 
                 // Descriptor confidence goes through a local because a property cannot be passed
                 // by ref.
@@ -560,7 +560,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                 // Expression fields linked to another type use that type's patterns and
                 // transforms.
                 if (DocField.DataType == RuleDataType.Expression &&
-                        DocField.LinkDataType != RuleDataType.None)
+                        DocField.LinkDataType != RuleDataType.Default)
                 {
                     dataType = DocField.LinkDataType;
                 }

@@ -2,7 +2,6 @@ using System;
 using System.Text.RegularExpressions;
 using Intuit.Engine.FormRecognition.Recognition.Parse.Rules;
 using Intuit.Engine.FormRecognition.Recognition.Parse.Results;
-using Intuit.Engine.Debug;
 
 namespace Intuit.Engine.FormRecognition.Recognition.Parse
 {
@@ -184,17 +183,17 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
         {
           if (text == string.Empty)
           {
-            ConfidenceHelper.AdjustConfidence(confidence, (int)(-40));
+            confidence = ConfidenceHelper.AdjustConfidence(confidence, (int)(-40));
           }
           else
           {
-            ConfidenceHelper.AdjustConfidence(confidence, (int)(-20));
+            confidence = ConfidenceHelper.AdjustConfidence(confidence, (int)(-20));
           }
         }
       }
       else
       {
-        ConfidenceHelper.AdjustConfidence(confidence, (int)(-40));
+        confidence = ConfidenceHelper.AdjustConfidence(confidence, (int)(-40));
       }
 
       confidence = ConfidenceHelper.AverageConfidence(confidence, suffixConfidence);
@@ -232,7 +231,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
         {
           //if specifii address was not matched, use complete text passthru
           text = dataText;
-          ConfidenceHelper.AdjustConfidence(confidence, (int)(-40));
+          confidence = ConfidenceHelper.AdjustConfidence(confidence, (int)(-40));
         }
       }
       else

@@ -1,9 +1,6 @@
 using System;
 using Intuit.Engine.FormRecognition.Recognition.Parse.Rules;
 using Intuit.Engine.FormRecognition.Recognition.Parse.Results;
-using Intuit.Engine.FormRecognition.Recognition.Diag;
-using Intuit.Engine.FormRecognition.Recognition.Positioning;
-using Intuit.Engine.Debug;
 using System.Text.RegularExpressions;
 
 namespace Intuit.Engine.FormRecognition.Recognition.Parse

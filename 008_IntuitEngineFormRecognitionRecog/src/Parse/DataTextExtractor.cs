@@ -1,8 +1,5 @@
 using Intuit.Engine.FormRecognition.Recognition.Parse.Rules;
 using Intuit.Engine.FormRecognition.Recognition.Parse.Results;
-using Intuit.Engine.FormRecognition.Recognition.Diag;
-using Intuit.Engine.FormRecognition.Recognition.Positioning;
-using Intuit.Engine.Debug;
 
 namespace Intuit.Engine.FormRecognition.Recognition.Parse
 {

@@ -1,5 +1,4 @@
 using System;
-using Intuit.Engine.Debug;
 using Intuit.Engine.FormRecognition.Recognition.Parse.Rules;
 
 namespace Intuit.Engine.FormRecognition.Recognition.Parse
@@ -37,7 +36,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 				}
 
 				// Do field validations...
-				isValid = DoValidationRules(validations, dataType, data);
+				isValid = isValid && DoValidationRules(validations, dataType, data);
 
 				if (isValid)
 				{

@@ -1,5 +1,4 @@
 using Intuit.Engine.FormRecognition.Recognition.Parse.Rules;
-using FormRecognitionException = Intuit.Engine.FormRecognition.Exceptions;
 
 namespace Intuit.Engine.FormRecognition.Recognition.Parse
 {

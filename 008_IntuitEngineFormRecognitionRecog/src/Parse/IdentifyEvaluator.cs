@@ -1,6 +1,5 @@
 using System;
 using Intuit.Engine.FormRecognition.Recognition.Parse.Rules;
-using Intuit.Engine.Debug;
 
 namespace Intuit.Engine.FormRecognition.Recognition.Parse
 {

@@ -52,10 +52,10 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 			mResultBuilder.ImageFileName = recInfo.ImageFileName;
 			foreach (RecPage recPage in recInfo.RecPages)
 			{
-				int curPageNum	= recPage.PageNumber + 1;
+				int curPageNum	= recPage.PageNumber;
 				RecognitionProgress.StartDocumentPage(curPageNum);
 				RecognitionProgress.PageOCRPercentage = 0;
-				// Shows the zero-based page number, while progress uses curPageNum.
+				// RecPage numbers are one-based, as progress reports them.
 				RecognitionProgress.ActionMessage = string.Format("Parsing document page {0} of {1}", recPage.PageNumber , pageTotalNum);
 
 				RecognitionResult recResult = mResultBuilder.CreateRecResult(recPage);

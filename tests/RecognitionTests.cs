@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.Xml;
+using Intuit.Engine.FormRecognition.OCREngine;
+using Intuit.Engine.FormRecognition.Recognition;
+using Xunit;
+
+namespace FormRecognition.Tests
+{
+	[Collection("OCR engines")]
+	public class RecognitionTests
+	{
+		public const string W2Rules =
+			"<DocumentRules><Document Name='W2'>" +
+			"<Field ID='Box a' MapID='SSN' DataType='SSN' Identifies='EntityID'><IdentifyField><Keyword>social security number</Keyword></IdentifyField><DataExtract /></Field>" +
+			"<Field ID='Box b' MapID='FEDIDNUMBER' DataType='EIN' Identifies='IssuerID'><IdentifyField><Keyword>Employer identification number</Keyword></IdentifyField><DataExtract /></Field>" +
+			"<Field ID='Box 1' MapID='WAGES' DataType='Numeric'><IdentifyField><Keyword>Wages, tips, other compensation</Keyword></IdentifyField><DataExtract /></Field>" +
+			"<Field ID='Box 2' MapID='FEDTAXWH' DataType='Numeric'><IdentifyField><Keyword>Federal income tax withheld</Keyword></IdentifyField><DataExtract /></Field>" +
+			"<Field ID='Issued' MapID='ISSUED' DataType='Date' Optional='true'><IdentifyField><Keyword>Date of issue</Keyword></IdentifyField><DataExtract /></Field>" +
+			"</Document></DocumentRules>";
+
+		/// <summary>
+		/// Runs the processor on the images as 004 joins it, and returns the summary.
+		/// </summary>
+		public static XmlDocument Recognize(string folder, string rules, params string[] images)
+		{
+			string rulesFile = Path.Combine(folder, "rules.xml");
+			File.WriteAllText(rulesFile, rules);
+			RecognitionProcessor processor = new RecognitionProcessor();
+			processor.SetFormRulesFilename(rulesFile);
+			processor.SetSummaryFilename(Path.Combine(folder, "summary.xml"));
+			foreach (string image in images)
+				processor.AddImageFile(image);
+			processor.RecognizeImages(Path.Combine(folder, "out"));
+
+			XmlDocument summary = new XmlDocument();
+			summary.Load(Path.Combine(folder, "summary.xml"));
+			return summary;
+		}
+
+		public static XmlDocument Result(XmlDocument summary, string documentID)
+		{
+			XmlElement document = (XmlElement)summary.SelectSingleNode("//Document[@DocumentID='" + documentID + "']");
+			XmlDocument result = new XmlDocument();
+			result.Load(document.GetAttribute("ResultFileName"));
+			return result;
+		}
+
+		private static string Value(XmlDocument result, string mapID)
+		{
+			return ((XmlElement)result.SelectSingleNode("//Field[@ID='" + mapID + "']/Value")).GetAttribute("Value");
+		}
+
+		[Fact]
+		public void W2IsReadAndAnUnrelatedPageIsWarned()
+		{
+			string folder = TestPages.Folder();
+			OCRProEngine.Instance.SDKType = SDKType.RecAPI;
+			string other = TestPages.Form(folder, "other.bmp", "1.00");
+			XmlDocument summary = Recognize(folder, W2Rules, TestPages.W2(folder, "w2.bmp", "123-45-6789", "52,345.67"), other);
+
+			Assert.NotNull(summary.SelectSingleNode("//Entity[@EntityID='123-45-6789']/Document[@DocumentID='W2' and @IssuerID='12-3456789']"));
+			XmlDocument result = Result(summary, "W2");
+			Assert.Equal("123-45-6789", Value(result, "SSN"));
+			Assert.Equal("52345.67", Value(result, "WAGES"));
+			Assert.Equal("6789.01", Value(result, "FEDTAXWH"));
+			Assert.Equal("01/31/2024", Value(result, "ISSUED"));
+
+			XmlElement unrelated = (XmlElement)summary.SelectSingleNode("//SourceImage[@ImageFilename='" + other + "']");
+			Assert.Equal("false", unrelated.GetAttribute("Recognized"));
+			Assert.Contains("did not recognize", ((XmlElement)unrelated.SelectSingleNode("Diagnostic[@Type='Warning']")).GetAttribute("Text"));
+		}
+
+		[Theory]
+		[InlineData(SDKType.IPro, false)]
+		[InlineData(SDKType.RecAPI, true)]
+		public void OtherEnginePathsReadTheSameW2(SDKType engine, bool autoZoning)
+		{
+			string folder = TestPages.Folder();
+			OCRProEngine.Instance.SDKType = engine;
+			RecognitionConfig.Instance.AutoZoning = autoZoning;
+			try
+			{
+				XmlDocument summary = Recognize(folder, W2Rules, TestPages.W2(folder, "w2.bmp", "123-45-6789", "52,345.67"));
+				Assert.Equal("52345.67", Value(Result(summary, "W2"), "WAGES"));
+			}
+			finally
+			{
+				RecognitionConfig.Instance.AutoZoning = false;
+				OCRProEngine.Instance.SDKType = SDKType.RecAPI;
+			}
+		}
+
+		[Fact]
+		public void MissingRulesOrImageIsRefused()
+		{
+			RecognitionProcessor processor = new RecognitionProcessor();
+			Assert.Throws<ArgumentException>(delegate { processor.SetFormRulesFilename("/nowhere/rules.xml"); });
+			Assert.Throws<ArgumentException>(delegate { processor.AddImageFile("/nowhere/w2.tif"); });
+		}
+	}
+}
