@@ -13,11 +13,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099MISC
         public const string c_MEDPAY = "MEDPAY";
         public const string c_NONEMPCOMP = "NONEMPCOMP";
         public const string c_SUBPAY = "SUBPAY";
-        /// <summary>
-        /// The constant name and its string value differ. The value is what gets passed to the
-        /// document lookups.
-        /// </summary>
-        public const string c_CROPPROC = "CORPPROC";
+        public const string c_CORPPROC = "CORPPROC";
         public const string c_ATTORNEY = "ATTORNEY";
         public const string c_STATEWH = "STATEWH";
         public const string c_POSTALCODE = "POSTALCODE";

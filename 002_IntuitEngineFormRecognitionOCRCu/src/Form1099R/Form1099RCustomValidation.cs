@@ -1,6 +1,4 @@
 using Intuit.Engine.FormRecognition.OCRValidation;
-using I6CORELib;
-using OCRValidation;
 
 namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
 {

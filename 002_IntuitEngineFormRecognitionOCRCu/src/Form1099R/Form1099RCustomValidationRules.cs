@@ -292,7 +292,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
 
                 if (fLclDist > fGrossDist)
                 {
-                    bFlagField = false;
+                    bFlagField = true;
                 }
 
                 if (bFlagField == true)

@@ -1,5 +1,4 @@
 using Intuit.Engine.FormRecognition.OCRValidation;
-using Intuit.Engine.FormRecognition.OCRValidation.Utilities.Extensions;
 
 namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormSSA1099
 {
@@ -14,15 +13,15 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormSSA1099
 
         public override void ProcessFlagIfBlank()
         {
-            FlagIfBlank(Consts.FieldNames.BENEFIRSTNAME);
-            FlagIfBlank(Consts.FieldNames.BENELASTNAME);
-            FlagIfBlank(Consts.FieldNames.NAMESUFFIX);
+            FlagIfBlank(Consts.c_BENEFIRSTNAME);
+            FlagIfBlank(Consts.c_BENELASTNAME);
+            FlagIfBlank(Consts.c_NAMESUFFIX);
 
-            FlagIfBlank(Consts.FieldNames.BENESSN);
-            FlagIfBlank(Consts.FieldNames.BENEADDR);
-            FlagIfBlank(Consts.FieldNames.CITY);
-            FlagIfBlank(Consts.FieldNames.STATE);
-            FlagIfBlank(Consts.FieldNames.POSTCODE);
+            FlagIfBlank(Consts.c_BENESSN);
+            FlagIfBlank(Consts.c_BENEADDR);
+            FlagIfBlank(Consts.c_CITY);
+            FlagIfBlank(Consts.c_STATE);
+            FlagIfBlank(Consts.c_POSTCODE);
             
         }
 
@@ -31,12 +30,12 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormSSA1099
         /// </summary>
         public bool Validate_BENESSN()
         {
-            if (GlobalRules.Validate_SSN(Consts.FieldNames.BENESSN))
+            if (GlobalRules.Validate_SSN(GetStringData(Consts.c_BENESSN)))
             {
                 return true;
             }
 
-            FlagField(Consts.FieldNames.BENESSN);
+            FlagField(Consts.c_BENESSN);
             return false;
         }
 
@@ -45,9 +44,9 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormSSA1099
         /// </summary>
         public bool ValidateBenefitPaid()
         {
-            double taxWithheldValue = GetDoubleData(Consts.FieldNames.BENEFITPAID);
-            double netBenefitsValue = GetDoubleData(Consts.FieldNames.NETBENEFIT);
-            double repaidValue = GetDoubleData(Consts.FieldNames.BENEFITREPAID);
+            double taxWithheldValue = GetDoubleData(Consts.c_BENEFITPAID);
+            double netBenefitsValue = GetDoubleData(Consts.c_NETBENEFIT);
+            double repaidValue = GetDoubleData(Consts.c_BENEFITREPAID);
 
             // Flags only when net benefits are positive: paid 100, net 50 gives 100 < 150, so all
             // three amount fields are flagged. Zero or negative net passes, and so does NaN, since
@@ -58,9 +57,9 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormSSA1099
             }
             else
             {
-                FlagField(Consts.FieldNames.BENEFITPAID);
-                FlagField(Consts.FieldNames.BENEFITREPAID);
-                FlagField(Consts.FieldNames.NETBENEFIT);
+                FlagField(Consts.c_BENEFITPAID);
+                FlagField(Consts.c_BENEFITREPAID);
+                FlagField(Consts.c_NETBENEFIT);
                 return false;
             }
         }
