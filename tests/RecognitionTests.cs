@@ -91,6 +91,29 @@ namespace FormRecognition.Tests
 			}
 		}
 
+		[Theory]
+		[InlineData(SDKType.RecAPI)]
+		[InlineData(SDKType.IPro)]
+		public void CheckBoxFieldSaysWhichBoxIsTicked(SDKType engine)
+		{
+			string folder = TestPages.Folder();
+			OCRProEngine.Instance.SDKType = engine;
+			string rules = W2Rules.Replace("</Document>",
+				"<Field ID='Box 13' MapID='RETIREMENTPLAN' DataType='Boolean' CBOrder='2' CBExpected='2'><IdentifyField><Keyword>Retirement plan</Keyword></IdentifyField><DataExtract /><Reference Name='Box13' Type='CheckBox' /></Field></Document>" +
+				"<Checkbox ReferenceName='Box13' HorizontalWindowSizeX='20' HorizontalWindowSizeY='20' MaximumLineLength='150' FillPercentage='80' CheckboxArea='4100' CheckboxAreaTolerance='30' CheckboxRatio='100' CheckboxRatiolTolerance='15' />");
+			try
+			{
+				XmlDocument result = Result(Recognize(folder, rules, TestPages.W2(folder, "w2.bmp", "123-45-6789", "52,345.67")), "W2");
+				XmlElement value = (XmlElement)result.SelectSingleNode("//Field[@ID='RETIREMENTPLAN']/Value");
+				Assert.Equal("True", value.GetAttribute("Value"));
+				Assert.Equal("100", value.GetAttribute("DataConfidence"));
+			}
+			finally
+			{
+				OCRProEngine.Instance.SDKType = SDKType.RecAPI;
+			}
+		}
+
 		[Fact]
 		public void MissingRulesOrImageIsRefused()
 		{

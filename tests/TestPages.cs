@@ -61,7 +61,8 @@ namespace FormRecognition.Tests
 		}
 
 		/// <summary>
-		/// A W-2 page: each box a ruled rectangle with its label above its value.
+		/// A W-2 page: each box a ruled rectangle with its label above its value; box 13 holds an
+		/// empty and a ticked check box.
 		/// </summary>
 		public static string W2(string folder, string name, string ssn, string wages)
 		{
@@ -79,6 +80,13 @@ namespace FormRecognition.Tests
 					Box(g, pen, label, value, 1200, 100, 1000, 200, "1 Wages, tips, other compensation", wages);
 					Box(g, pen, label, value, 1200, 300, 1000, 200, "2 Federal income tax withheld", "6,789.01");
 					Box(g, pen, label, value, 1200, 500, 1000, 200, "Date of issue", "01.31.2024");
+					Box(g, pen, label, value, 1200, 700, 1000, 200, "13 Statutory employee    Retirement plan", string.Empty);
+					using (Pen box = new Pen(Color.Black, 4))
+					{
+						g.DrawRectangle(box, 1260, 780, 60, 60);
+						g.DrawRectangle(box, 1660, 780, 60, 60);
+					}
+					g.FillRectangle(Brushes.Black, 1660, 780, 60, 60);
 				}
 				return Save(page, folder, name);
 			}

@@ -286,6 +286,9 @@ namespace Intuit.Engine.FormRecognition.OCRIProSDK
 				case Intuit.Engine.FormRecognition.OCRSDKAccess.ImageType.Png:
 					mPage.SaveImageArea(filename, IProPlus.tagIMF_FORMAT.IMF_PNG, ref rect, IProPlus.tagIMAGEINDEX.IMAGE_INDEX_NATIVE, false);
 					break;
+				case Intuit.Engine.FormRecognition.OCRSDKAccess.ImageType.BMP:
+					mPage.SaveImageArea(filename, IProPlus.tagIMF_FORMAT.IMF_BMP, ref rect, IProPlus.tagIMAGEINDEX.IMAGE_INDEX_NATIVE, false);
+					break;
 				default:
 					// Only Tiff, Gif and Png are supported; any other ImageType throws before
 					// anything is written.

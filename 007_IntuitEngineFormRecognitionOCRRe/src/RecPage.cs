@@ -388,6 +388,9 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 				case ImageType.Jpeg:
 					imgFormat = IMF_FORMAT.IMF_JPEG;
 					break;
+				case ImageType.BMP:
+					imgFormat = IMF_FORMAT.IMF_BMP;
+					break;
 				default:
 					throw new InvalidOperationException(string.Format("Unable to save image type {0}.", imgType));
 			}

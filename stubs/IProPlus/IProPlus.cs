@@ -275,6 +275,8 @@ namespace IProPlus
 					return CoreFormat.Png;
 				case tagIMF_FORMAT.IMF_PDF:
 					return CoreFormat.Pdf;
+				case tagIMF_FORMAT.IMF_BMP:
+					return CoreFormat.Bmp;
 				case tagIMF_FORMAT.tagIMF_FORMAT_TIFF_G4:
 					return CoreFormat.TiffG4;
 				default:

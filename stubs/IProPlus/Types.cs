@@ -8,6 +8,7 @@ namespace IProPlus
 		IMF_GIF,
 		IMF_PNG,
 		IMF_PDF,
+		IMF_BMP,
 		tagIMF_FORMAT_TIFF_G4,
 		tagIMF_FORMAT_TIFFPACK_AUTO
 	}

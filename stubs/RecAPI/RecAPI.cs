@@ -76,6 +76,8 @@ namespace ScanSoft.OmniPage.CSDK
 					return CoreFormat.Jpeg;
 				case IMF_FORMAT.IMF_PDF:
 					return CoreFormat.Pdf;
+				case IMF_FORMAT.IMF_BMP:
+					return CoreFormat.Bmp;
 				default:
 					return CoreFormat.Tiff;
 			}

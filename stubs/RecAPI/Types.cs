@@ -36,6 +36,7 @@ namespace ScanSoft.OmniPage.CSDK
 		IMF_TIFFZIP = 2,
 		IMF_PNG = 3,
 		IMF_JPEG = 4,
+		IMF_BMP = 5,
 		IMF_PDF = 27
 	}
 
