@@ -9,6 +9,29 @@ namespace Intuit.Jalrato.Map.Features.Reporter.Transport
 	public delegate void SendProgressUpdatedEventHandler(object sender, SendStatusEventArgs e);
 
 	/// <summary>
+	/// One step of a send: its status, the text to show, and how far the send has come.
+	/// </summary>
+	public class SendStatusEventArgs : System.EventArgs
+	{
+		private SendStatus mStatus;
+		private string mMessage;
+		private short mPercentComplete;
+
+		public SendStatusEventArgs(SendStatus status, string message, short percentComplete)
+		{
+			mStatus = status;
+			mMessage = message;
+			mPercentComplete = percentComplete;
+		}
+
+		public SendStatus Status { get { return mStatus; } }
+
+		public string Message { get { return mMessage; } }
+
+		public short PercentComplete { get { return mPercentComplete; } }
+	}
+
+	/// <summary>
 	/// The current status of the sending in the form of a status code
 	/// </summary>
 	public enum SendStatus
