@@ -38,31 +38,16 @@ namespace FormRecognition.Tests
 			string image = TestPages.W2(folder, "w2.bmp", "666-12-3456", "52,345.67");
 			string flag = "//Document[@DocumentID='W2']/Diagnostic[@Type='CustomValidation' and @ItemID='SSN']";
 
-			Assert.NotNull(Recognize(folder, rules, image).SelectSingleNode(flag));
+			Assert.NotNull(RecognitionTests.RecognizeWithExtensions(folder, rules, PluginFolder(), image).SelectSingleNode(flag));
 			Environment.SetEnvironmentVariable("OCRCustomValidation", "FALSE");
 			try
 			{
-				Assert.Null(Recognize(folder, rules, image).SelectSingleNode(flag));
+				Assert.Null(RecognitionTests.RecognizeWithExtensions(folder, rules, PluginFolder(), image).SelectSingleNode(flag));
 			}
 			finally
 			{
 				Environment.SetEnvironmentVariable("OCRCustomValidation", null);
 			}
-		}
-
-		private static XmlDocument Recognize(string folder, string rules, string image)
-		{
-			string rulesFile = Path.Combine(folder, "rules.xml");
-			File.WriteAllText(rulesFile, rules);
-			RecognitionProcessor processor = new RecognitionProcessor();
-			processor.SetFormRulesFilename(rulesFile);
-			processor.SetSummaryFilename(Path.Combine(folder, "summary.xml"));
-			processor.SetExtensionsPath(PluginFolder());
-			processor.AddImageFile(image);
-			processor.RecognizeImages(Path.Combine(folder, "out"));
-			XmlDocument summary = new XmlDocument();
-			summary.Load(Path.Combine(folder, "summary.xml"));
-			return summary;
 		}
 
 		/// <summary>

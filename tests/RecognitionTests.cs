@@ -24,11 +24,18 @@ namespace FormRecognition.Tests
 		/// </summary>
 		public static XmlDocument Recognize(string folder, string rules, params string[] images)
 		{
+			return RecognizeWithExtensions(folder, rules, null, images);
+		}
+
+		public static XmlDocument RecognizeWithExtensions(string folder, string rules, string extensionsPath, params string[] images)
+		{
 			string rulesFile = Path.Combine(folder, "rules.xml");
 			File.WriteAllText(rulesFile, rules);
 			RecognitionProcessor processor = new RecognitionProcessor();
 			processor.SetFormRulesFilename(rulesFile);
 			processor.SetSummaryFilename(Path.Combine(folder, "summary.xml"));
+			if (extensionsPath != null)
+				processor.SetExtensionsPath(extensionsPath);
 			foreach (string image in images)
 				processor.AddImageFile(image);
 			processor.RecognizeImages(Path.Combine(folder, "out"));
