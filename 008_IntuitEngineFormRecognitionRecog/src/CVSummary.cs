@@ -34,7 +34,7 @@ namespace Intuit.Engine.FormRecognition.Recognition
     {
       foreach (CVEntity entity in mEntities)
       {
-        // The cast is needed because the interface type is not enumerable by itself.
+        // The documents are walked as CVDocuments, which is what Save needs.
         foreach (CVDocument document in (IEnumerable)entity.OCRDocuments)
         {
           // Every document is saved, including ones the validation module never touched.
