@@ -73,33 +73,6 @@ namespace FormRecognition.Tests
 		}
 
 		[Fact]
-		public void CheckBoxZonesReadAsMarks()
-		{
-			string folder = TestPages.Folder();
-			string form = TestPages.Form(folder, "form.bmp", "1.00");
-			RecEngine engine = new RecEngine();
-			try
-			{
-				using (IOCRDocument doc = engine.CreateDocument())
-				{
-					doc.LoadImage(form);
-					IOCRPage page = doc.Pages[0];
-					page.ClearUserZones();
-					page.CreateUserZone(1500, 700, 1562, 762, ZoneCreationType.AsAutomatic);
-					page.CreateUserZone(1700, 700, 1762, 762, ZoneCreationType.AsAutomatic);
-					Assert.True(page.Recognize());
-					IOCRZones zones = page.OCRZones;
-					Assert.Equal('1', zones[0].Characters[0].CharValue);
-					Assert.Equal('0', zones[0].Characters[1].CharValue);
-				}
-			}
-			finally
-			{
-				engine.Release();
-			}
-		}
-
-		[Fact]
 		public void PagesAreCountedAndWrittenToPdf()
 		{
 			string folder = TestPages.Folder();

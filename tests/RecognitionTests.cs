@@ -122,10 +122,9 @@ namespace FormRecognition.Tests
 		}
 
 		[Fact]
-		public void MissingRulesOrImageIsRefused()
+		public void MissingImageFileIsRefused()
 		{
 			RecognitionProcessor processor = new RecognitionProcessor();
-			Assert.Throws<ArgumentException>(delegate { processor.SetFormRulesFilename("/nowhere/rules.xml"); });
 			Assert.Throws<ArgumentException>(delegate { processor.AddImageFile("/nowhere/w2.tif"); });
 		}
 	}

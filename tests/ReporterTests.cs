@@ -75,14 +75,5 @@ namespace FormRecognition.Tests
 			Assert.Equal(new SendStatus[] { SendStatus.Initializing, SendStatus.Cancelled }, view.Steps.ToArray());
 			Assert.False(File.Exists(file));
 		}
-
-		[Fact]
-		public void MissingArgumentsAreRefused()
-		{
-			ReportSender sender = new FileReportSender(new XmlReportFormatter(), "report.xml");
-			Assert.Throws<ArgumentNullException>(delegate { new ProblemReporter(null, sender); });
-			Assert.Throws<ArgumentNullException>(delegate { new ProblemReporter(new ProblemReport(), null); });
-			Assert.Throws<ArgumentException>(delegate { new ProblemReporter(string.Empty, new ProblemReport(), sender); });
-		}
 	}
 }

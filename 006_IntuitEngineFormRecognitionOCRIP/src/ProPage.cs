@@ -290,7 +290,7 @@ namespace Intuit.Engine.FormRecognition.OCRIProSDK
 					mPage.SaveImageArea(filename, IProPlus.tagIMF_FORMAT.IMF_BMP, ref rect, IProPlus.tagIMAGEINDEX.IMAGE_INDEX_NATIVE, false);
 					break;
 				default:
-					// Only Tiff, Gif and Png are supported; any other ImageType throws before
+					// Only Tiff, Gif, Png and BMP are supported; any other ImageType throws before
 					// anything is written.
 					throw new System.InvalidOperationException(String.Format("Unable to save image type {0}.", imgType));
 			}

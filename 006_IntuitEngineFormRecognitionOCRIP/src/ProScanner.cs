@@ -241,7 +241,7 @@ public class ProScanner : IOCRScanner
 	else
 	{
 	  // IsADFAvailable was checked on entry, so one of the two ADF bits is expected here.
-	  System.Diagnostics.Debug.Assert((availablePaperSources & (int)IProPlus.RSDPS.RSDPS_ADF_SIMPLEX) != 0,
+	  Debug.Assert((availablePaperSources & (int)IProPlus.RSDPS.RSDPS_ADF_SIMPLEX) != 0,
 		"There should be a valid Paper Source available here.");
 
 	  mScanner.PaperSource = IProPlus.RSDPS.RSDPS_ADF_SIMPLEX;

@@ -86,13 +86,18 @@ namespace OCRCore
 		}
 
 		/// <summary>
-		/// Whether the PDF opens with the password (null for none).
+		/// Whether the PDF opens with the password (null for none); a PDF that fails for any other
+		/// reason than its password throws.
 		/// </summary>
 		public static bool PdfOpens(string file, string password)
 		{
 			string output;
 			string errors;
-			return Run("pdfinfo", PasswordArgument(password) + Quote(file), out output, out errors) == 0;
+			if (Run("pdfinfo", PasswordArgument(password) + Quote(file), out output, out errors) == 0)
+				return true;
+			if (errors.Contains("Incorrect password"))
+				return false;
+			throw new InvalidOperationException(errors.Trim());
 		}
 
 		/// <summary>
@@ -102,9 +107,10 @@ namespace OCRCore
 		public static int PdfKeyLength(string file)
 		{
 			string text = Encoding.ASCII.GetString(File.ReadAllBytes(file));
-			int handler = text.IndexOf("/Standard");
-			if (handler < 0)
+			Match filter = Regex.Match(text, @"/Filter\s*/Standard");
+			if (!filter.Success)
 				return 0;
+			int handler = filter.Index;
 			int start = text.LastIndexOf("obj", handler);
 			string encrypt = text.Substring(start, text.IndexOf("endobj", handler) - start);
 			Match version = Regex.Match(encrypt, @"/V\s+(\d)");
