@@ -39,6 +39,11 @@ namespace FormRecognition.Tests
 			string flag = "//Document[@DocumentID='W2']/Diagnostic[@Type='CustomValidation' and @ItemID='SSN']";
 
 			Assert.NotNull(RecognitionTests.RecognizeWithExtensions(folder, rules, PluginFolder(), image).SelectSingleNode(flag));
+			// A file that is no library is not loaded, and the page is read without the checks.
+			string notALibrary = Path.Combine(folder, "bad") + Path.DirectorySeparatorChar;
+			Directory.CreateDirectory(notALibrary);
+			File.WriteAllText(notALibrary + Plugin, "not a library");
+			Assert.Null(RecognitionTests.RecognizeWithExtensions(folder, rules, notALibrary, image).SelectSingleNode(flag));
 			Environment.SetEnvironmentVariable("OCRCustomValidation", "FALSE");
 			try
 			{
@@ -91,29 +96,43 @@ namespace FormRecognition.Tests
 		}
 
 		[Fact]
-		public void W2ContinuationReadsItsParentsMedicareWages()
+		public void W2WagesAgreeInCentsAndContinuationReadsItsParentsMedicareWages()
 		{
 			SummaryDocuments documents = Validate("W2",
-				"WAGES=50000;MEDICAREWAGES=50000;SSWAGES=50000",
+				"WAGES=50000;MEDICAREWAGES=51000.30;SSWAGES=50000.10;SSTIPS=1000.20",
 				"STATEWAGES=40000|60000");
+			Assert.False(Flagged(documents[0], "SSWAGES", -1));
 			Assert.False(Flagged(documents[1], "STATEWAGES", 1));
 			Assert.True(Flagged(documents[1], "STATEWAGES", 2));
 		}
 
 		[Fact]
-		public void Form1099RLocalDistributionOverGrossIsFlagged()
+		public void Form1099RAmountsOverGrossAndIncompleteRowsAreFlagged()
 		{
-			SummaryDocuments documents = Validate("1099-R", "GROSSDIST=1000;LCLDIST=500|1500");
+			SummaryDocuments documents = Validate("1099-R",
+				"GROSSDIST=1000;LCLDIST=500|1500;FEDTAX=100;STAMOUNT=950|1.2.3;STDIST=900;PYERSTID=12|34;PYERST=IL|;TOTEMPCONT=1.2.3");
 			Assert.False(Flagged(documents[0], "LCLDIST", 1));
 			Assert.True(Flagged(documents[0], "LCLDIST", 2));
+			// Federal and state withholding together exceed the gross distribution.
+			Assert.True(Flagged(documents[0], "FEDTAX", -1));
+			// Text with two decimal points is no amount.
+			Assert.False(Flagged(documents[0], "STAMOUNT", 2));
+			Assert.False(Flagged(documents[0], "TOTEMPCONT", -1));
+			// The second payer state ID has no payer state.
+			Assert.False(Flagged(documents[0], "PYERSTID", 1));
+			Assert.True(Flagged(documents[0], "PYERSTID", 2));
 		}
 
 		[Fact]
-		public void SsaSsnCheckReadsTheValue()
+		public void SsaChecksReadTheValues()
 		{
-			SummaryDocuments documents = Validate("SSA-1099", "BENESSN=123-45-6789", "BENESSN=666-12-3456");
+			SummaryDocuments documents = Validate("SSA-1099",
+				"BENESSN=123-45-6789;BENEFITPAID=100.10;BENEFITREPAID=20.20;NETBENEFIT=79.90",
+				"BENESSN=666-12-3456;BENEFITPAID=100;NETBENEFIT=80");
 			Assert.False(Flagged(documents[0], "BENESSN", -1));
 			Assert.True(Flagged(documents[1], "BENESSN", -1));
+			Assert.False(Flagged(documents[0], "NETBENEFIT", -1));
+			Assert.True(Flagged(documents[1], "NETBENEFIT", -1));
 		}
 
 		[Fact]

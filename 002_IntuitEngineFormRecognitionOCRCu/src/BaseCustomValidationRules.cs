@@ -259,7 +259,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation
                 string[] dataSplitted = data.Split('.');
                 if (dataSplitted.Length > 2)
                 {
-                    return true;
+                    return false;
                 }
 
                 Convert.ToDouble(data);
@@ -284,7 +284,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation
                 string[] dataSplitted = data.Split('.');
                 if (dataSplitted.Length > 2)
                 {
-                    return true;
+                    return false;
                 }
 
                 Convert.ToDouble(data);

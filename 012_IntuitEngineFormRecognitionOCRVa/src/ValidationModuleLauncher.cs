@@ -105,7 +105,18 @@ namespace Intuit.Engine.FormRecognition.OCRValidation
 
 			// Each call reloads from the path; the same file loaded again yields the same assembly
 			// in this load context.
-			m_Assembly = Assembly.LoadFrom(assemblyFileName);
+			try
+			{
+				m_Assembly = Assembly.LoadFrom(assemblyFileName);
+			}
+			catch (BadImageFormatException)
+			{
+				return false;
+			}
+			catch (FileLoadException)
+			{
+				return false;
+			}
 
 			if (m_Assembly == null)
 				return false;

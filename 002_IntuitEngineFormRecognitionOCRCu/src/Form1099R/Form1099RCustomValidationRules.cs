@@ -235,7 +235,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
             for (int nLoop = 0; nLoop < nCount; ++nLoop)
             {
                 if ((FieldDoubleDataExists("STAMOUNT", nLoop) == true) &&
-                    (FieldExists("PYERSTPYERSTID", nLoop) == false))
+                    (FieldExists("PYERSTID", nLoop) == false))
                 {
                     FlagField("STAMOUNT", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
                     FlagField("PYERSTID", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
@@ -350,8 +350,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
         }
 
         /// <summary>
-        /// The row index goes to FlagField unchanged here, while the other repeated-field checks
-        /// add 1.
+        /// A payer state ID occurrence needs a payer state at the same row index.
         /// </summary>
         public bool ValidateBox11_4()
         {
@@ -365,8 +364,8 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
                 if ((FieldExists("PYERSTID", nLoop) == true) &&
                     (FieldExists("PYERST", nLoop) == false))
                 {
-                    FlagField("PYERSTID", nLoop, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
-                    FlagField("PYERST", nLoop, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
+                    FlagField("PYERSTID", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
+                    FlagField("PYERST", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
                     ++nReturnValue;
                 }
             }
@@ -560,16 +559,15 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
             public void InitBox4Variables()
             {
                 box4_fedTax = m_BaseRules.GetDoubleData("FEDTAX");
+                box4_stAmount = m_BaseRules.GetDoubleData("STAMOUNT");
                 box4_lcAmount = m_BaseRules.GetDoubleData("LCAMOUNT");
                 box4_box4 = m_BaseRules.GetDoubleData("BOX4");
                 box4_box10 = m_BaseRules.GetDoubleData("BOX10");
                 box4_box13 = m_BaseRules.GetDoubleData("BOX13");
                 box4_grossDist = m_BaseRules.GetDoubleData("GROSSDIST");
-                // box4_stAmount is never assigned before this line, so it adds 0. The local amount
-                // multiplies the sum of the three box fields rather than adding to them. For
-                // example, with a federal amount of 100, a local amount of 2 and box values 1, 1
-                // and 1, the total is 100 + 0 + 2 × 3 = 106.
-                box4_WithHeld = box4_fedTax + box4_stAmount + (box4_lcAmount * (box4_box4 + box4_box10 + box4_box13));
+                // The federal, state and local amounts withheld. For example, 100, 20 and 2 give
+                // a total of 122.
+                box4_WithHeld = box4_fedTax + box4_stAmount + box4_lcAmount;
             }
 
             /// <summary>

@@ -48,10 +48,9 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormSSA1099
             double netBenefitsValue = GetDoubleData(Consts.c_NETBENEFIT);
             double repaidValue = GetDoubleData(Consts.c_BENEFITREPAID);
 
-            // Flags only when net benefits are positive: paid 100, net 50 gives 100 < 150, so all
-            // three amount fields are flagged. Zero or negative net passes, and so does NaN, since
-            // any comparison with NaN is false.
-            if (!(taxWithheldValue < (taxWithheldValue + netBenefitsValue)))
+            // Net benefits must equal benefits paid less benefits repaid, in whole cents: paid
+            // 100, repaid 20 and net 80 pass, while net 50 flags all three amount fields.
+            if (System.Math.Round(netBenefitsValue, 2) == System.Math.Round(taxWithheldValue - repaidValue, 2))
             {
                 return true;
             }

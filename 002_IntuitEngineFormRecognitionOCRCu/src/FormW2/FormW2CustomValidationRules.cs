@@ -709,8 +709,8 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
                 double MediWages = m_BaseRules.GetDoubleData("MEDICAREWAGES");
                 // Medicare wages should equal social security wages plus tips. Once wages reach
                 // 94200 they can differ, so the check is skipped. Example: 50000 wages and 1000
-                // tips require 51000 Medicare wages.
-                if ((MediWages == m_AllSocial) || (m_SSWages >=  94200))
+                // tips require 51000 Medicare wages. Both are compared in whole cents.
+                if ((System.Math.Round(MediWages, 2) == System.Math.Round(m_AllSocial, 2)) || (m_SSWages >=  94200))
                 {
                     return true;
                 }
