@@ -133,6 +133,11 @@ namespace Intuit.Jalrato.Map.Core.Xml
 				value = value.Replace(value[c], '_');
 			}
 
+			// A name may not be empty or start with a digit, so an underscore goes in front.
+			//
+			if (value.Length == 0 || char.IsDigit(value[0]))
+				value = "_" + value;
+
 			// Make sure that this is tag is xml compliant.  No need to 
 			// explicitly check the tag value.  All we need to do is run
 			// the CreateValue function which will run through all invalid 

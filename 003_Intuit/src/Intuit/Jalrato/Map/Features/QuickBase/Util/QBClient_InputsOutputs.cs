@@ -126,7 +126,12 @@ namespace Intuit.Jalrato.Map.Features.QuickBase.Util
                 }
             }
 
-            intValue = int.Parse(str);
+            // Digits beyond the int range are a query name too.
+            if (!int.TryParse(str, out intValue))
+            {
+                intValue = -1;
+                return false;
+            }
             return true;
         }
     }// end QueryInput
@@ -804,10 +809,9 @@ namespace Intuit.Jalrato.Map.Features.QuickBase.Util
         public int num_recs_updated;
 
         /// <summary>
-        /// The rid entries are read through an XmlArray mapping, which expects one wrapping "rid"
-        /// element that holds the items.
+        /// The record ids are read as the "rid" items of the wrapping "rids" element.
         /// </summary>
-        [XmlArray("rid")]
+        [XmlArray("rids"), XmlArrayItem("rid")]
         public int[] rids;
     }   // end ImportFromCSVOutput
     //    api_importfromcsv

@@ -346,6 +346,7 @@ namespace Intuit.Jalrato.Map.Features.QuickBase.Util
 
     public class Variable
     {
+        [XmlAttribute]
         public string name;
         [XmlText]
         public string value;
