@@ -91,6 +91,11 @@ namespace FormRecognition.Tests
 				string pdf = Path.Combine(folder, "out.pdf");
 				engine.SaveImagesToPDF(new string[] { tiff, first }, pdf);
 				Assert.Equal(3, TestPages.PdfPages(pdf));
+
+				// A source that fails still closes the output, holding the pages before it.
+				string partial = Path.Combine(folder, "partial.pdf");
+				Assert.ThrowsAny<System.Exception>(delegate { engine.SaveImagesToPDF(new string[] { first, Path.Combine(folder, "none.bmp") }, partial); });
+				Assert.Equal(1, TestPages.PdfPages(partial));
 			}
 			finally
 			{

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Intuit.Engine.FormRecognition;
 using Intuit.Engine.FormRecognition.OCREngine;
+using Intuit.Engine.FormRecognition.OCRSDKAccess;
 using Xunit;
 
 namespace FormRecognition.Tests
@@ -33,6 +34,10 @@ namespace FormRecognition.Tests
 
 				Exception thrown = Assert.ThrowsAny<Exception>(delegate { scan.AcquireImage("Nowhere", true); });
 				Assert.Same(thrown, scan.LastException);
+
+				IOCRScanners scanners = OCRProEngine.Instance.SDKEngine.Scanners;
+				scanners.InstallScanner();
+				Assert.Equal(2, scanners.Count);
 			}
 			finally
 			{

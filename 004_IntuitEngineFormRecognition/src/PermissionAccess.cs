@@ -25,21 +25,22 @@ namespace Intuit.Engine.FormRecognition
 		{
 			// Default password response is nothing
 			password = "";
-			// Create a password form
-			PasswordForm passwordForm = new PasswordForm();
-
-			// The prompt is shown as given; the caller decides whether it holds a file name or an
-			// owner name.
-			passwordForm.PromptMsg = prompt;
-
-			// Get the password from the dialog
-			if (passwordForm.ShowDialog() == DialogResult.OK)
+			// Create a password form, disposed when the prompt is over
+			using (PasswordForm passwordForm = new PasswordForm())
 			{
-				// Send the results back to the caller
-				password = passwordForm.Password;
-				// An empty password still returns true when the user pressed OK, so callers must
-				// not treat an empty string as a cancel.
-				return true;
+				// The prompt is shown as given; the caller decides whether it holds a file name or an
+				// owner name.
+				passwordForm.PromptMsg = prompt;
+
+				// Get the password from the dialog
+				if (passwordForm.ShowDialog() == DialogResult.OK)
+				{
+					// Send the results back to the caller
+					password = passwordForm.Password;
+					// An empty password still returns true when the user pressed OK, so callers must
+					// not treat an empty string as a cancel.
+					return true;
+				}
 			}
 
 			// Any result other than OK, including closing the dialog, counts as a cancel and

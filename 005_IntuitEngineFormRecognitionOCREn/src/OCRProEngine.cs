@@ -229,8 +229,17 @@ namespace Intuit.Engine.FormRecognition.OCREngine
             if (loadSettings)
             {
                 // Settings load only on request. Loading may invoke the password delegate for
-                // encrypted documents.
-                doc.LoadSettings();
+                // encrypted documents. A failed load disposes the document, as a failed image load
+                // does.
+                try
+                {
+                    doc.LoadSettings();
+                }
+                catch
+                {
+                    doc.Dispose();
+                    throw;
+                }
             }
 
             return doc;

@@ -60,9 +60,8 @@ namespace Intuit.Engine.FormRecognition.OCRIProSDK
 	public void InstallScanner()
 	{
 	  mProPlusEngine.Scanners.ScannerWizard("Intuit", 0);
-	  // Count and both lookups dereference this field, so they fail until the field is assigned an
-	  // engine again.
-	  mProPlusEngine = null;
+	  // Count and both lookups then see the newly installed scanners.
+	  ResetEngine();
 	}
 
 	/*

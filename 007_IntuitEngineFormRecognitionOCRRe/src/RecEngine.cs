@@ -111,20 +111,26 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 			// Opens the output file with the mode and format codes 256 and 27; the same format 27
 			// must be passed to kRecSaveImg below.
 			RAPI.SafeAPICall(RecAPI.kRecOpenImgFile(outputPDFFileName, ref fileHandle, (FILEOPENMODE)256, (IMF_FORMAT)27), string.Format("Creating image file {0}", outputPDFFileName));
-            foreach (string imageFile in sourceImages) 
+			try
 			{
-				using (IOCRDocument doc = new RecDocument(mOnGetPassword))
+				foreach (string imageFile in sourceImages) 
 				{
-					doc.LoadImage(imageFile);
-					// Every page of every source image is appended in order to the one output
-					// file.
-					foreach (RecPage page in doc.Pages)
-						RAPI.SafeAPICall(RecAPI.kRecSaveImg(RAPI.SID, fileHandle, (IMF_FORMAT)27, page.PageHandle, (IMAGEINDEX)1, true), 
-							string.Format("Saving image to file {0}", imageFile));
+					using (IOCRDocument doc = new RecDocument(mOnGetPassword))
+					{
+						doc.LoadImage(imageFile);
+						// Every page of every source image is appended in order to the one output
+						// file.
+						foreach (RecPage page in doc.Pages)
+							RAPI.SafeAPICall(RecAPI.kRecSaveImg(RAPI.SID, fileHandle, (IMF_FORMAT)27, page.PageHandle, (IMAGEINDEX)1, true), 
+								string.Format("Saving image to file {0}", imageFile));
+					}
 				}
 			}
-			// This close is skipped if any earlier call throws, which leaves the handle open.
-			RAPI.SafeAPICall(RecAPI.kRecCloseImgFile(fileHandle), "Error closing image file");
+			finally
+			{
+				// Closed even when a source image fails, so the handle is never left open.
+				RAPI.SafeAPICall(RecAPI.kRecCloseImgFile(fileHandle), "Error closing image file");
+			}
 		}
 
         protected override void ReInitializeEngine()

@@ -45,8 +45,8 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 
 		public int Width
 		{
-			// Width is right minus left minus 1, so left 10 and right 20 give 9.
-			get { return GetRectZone().right - GetRectZone().left - 1; }
+			// Width is right minus left, so left 10 and right 20 give 10.
+			get { return GetRectZone().right - GetRectZone().left; }
 		}
 
 		public int AreaCount
@@ -61,8 +61,8 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 
 		public int Height
 		{
-			// Height is bottom minus top minus 1, so top 10 and bottom 20 give 9.
-			get { return GetRectZone().bottom - GetRectZone().top - 1; }
+			// Height is bottom minus top, so top 10 and bottom 20 give 10.
+			get { return GetRectZone().bottom - GetRectZone().top; }
 		}
 
 		public int Left

@@ -402,17 +402,22 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 			rect.right = right;
 			rect.bottom = bottom;
 
-			// The file is created, written and closed in that order. The handle from the open is
-			// valid only until the close.
+			// The file is created, written and closed in that order, closed even when the write
+			// fails. The handle from the open is valid only until the close.
 			RAPI.SafeAPICall(RecAPI.kRecOpenImgFile(filename, out outputImage, 
 				FILEOPENMODE.FOM_CREATE, imgFormat), 
 				string.Format("Creating image file {0}", filename));
 
-			RAPI.SafeAPICall(RecAPI.kRecSaveImgArea(RAPI.SID, outputImage, imgFormat, mPageHandle, 
-				IMAGEINDEX.IIDX_Original, rect, false), 
-				string.Format("Saving image area to {0}", filename));
-
-			RAPI.SafeAPICall(RecAPI.kRecCloseImgFile(outputImage), "Error closing image file");
+			try
+			{
+				RAPI.SafeAPICall(RecAPI.kRecSaveImgArea(RAPI.SID, outputImage, imgFormat, mPageHandle, 
+					IMAGEINDEX.IIDX_Original, rect, false), 
+					string.Format("Saving image area to {0}", filename));
+			}
+			finally
+			{
+				RAPI.SafeAPICall(RecAPI.kRecCloseImgFile(outputImage), "Error closing image file");
+			}
 		}
 
 		///<summary>Convenience method to save an entire preprocessed image.</summary>
@@ -447,11 +452,16 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 				FILEOPENMODE.FOM_CREATE, imgFormat), 
 				string.Format("Creating image file {0}", filename));
 
-			RAPI.SafeAPICall(RecAPI.kRecSaveImg(RAPI.SID, outputImage, imgFormat, mPageHandle, 
-				imgIndex, false), 
-				string.Format("Saving image to file {0}", filename));
-
-			RAPI.SafeAPICall(RecAPI.kRecCloseImgFile(outputImage), "Error closing image file");
+			try
+			{
+				RAPI.SafeAPICall(RecAPI.kRecSaveImg(RAPI.SID, outputImage, imgFormat, mPageHandle, 
+					imgIndex, false), 
+					string.Format("Saving image to file {0}", filename));
+			}
+			finally
+			{
+				RAPI.SafeAPICall(RecAPI.kRecCloseImgFile(outputImage), "Error closing image file");
+			}
 		}
 
 		/// <summary> 

@@ -45,7 +45,7 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
             get
             {
                 RSDII lMode = 0;
-                RAPI.SafeAPICall(RecAPI.kRecGetScanBitsPerSampleCapa(RAPI.SID, ref lMode), "Getting scanner color mode");
+                RAPI.SafeAPICall(RecAPI.kRecGetScanBitsPerSample(RAPI.SID, ref lMode), "Getting scanner color mode");
                 switch (lMode)
                 {
                     case RSDII.RSD_II_BINARY:
@@ -193,16 +193,14 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
                 bool hasSSM = ((uiModes & RSDST.RSD_ST_SSM_UI) != 0);
                 bool hasNative = ((uiModes & RSDST.RSD_ST_NATIVE_UI) != 0);
                 // Application or SSM without native gives ApplicationOnly; with native as well
-                // gives Mixed. Native alone matches none of these and keeps the Mixed default.
+                // gives Mixed. Native alone gives NativeOnly; an empty mask keeps the Mixed default.
                 if (hasApp || hasSSM)
                     if (!hasNative)
                         uIControl = ScannerUIControl.ApplicationOnly;
                 if (hasApp || hasSSM)
                     if (hasNative)
                         uIControl = ScannerUIControl.Mixed;
-                // NativeOnly is reported only when the capability mask has none of the three flags
-                // set.
-                if (!hasApp && !hasSSM && !hasNative)
+                if (!hasApp && !hasSSM && hasNative)
                     uIControl = ScannerUIControl.NativeOnly;
                 return uIControl;
             }
@@ -282,11 +280,11 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 
             do
             {
-                // The feeder check runs only when the paper-source capabilities lack the ADF flag;
-                // with that flag set, each pass goes straight to loading a page and relies on the
+                // The feeder check runs only when the paper-source capabilities hold the ADF flag;
+                // without it, each pass goes straight to loading a page and relies on the
                 // end-of-loop ADF status to stop.
-                if ((paper_source_mode & RSDPS.RSD_PS_ADF) == 0)
-                { // no ADF
+                if ((paper_source_mode & RSDPS.RSD_PS_ADF) != 0)
+                { // ADF
                     RAPI.SafeAPICall(RecAPI.kRecGetScanADF(RAPI.SID, ref mAdfState), "Getting scanner ADF status");
                     switch (mAdfState)
                     {
@@ -305,10 +303,16 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
                 // Every page is saved to the same filename; the last argument set to true is
                 // passed on each pass, so whether pages accumulate or replace each other depends
                 // on how the engine treats it.
-                RAPI.SafeAPICall(RecAPI.kRecSaveImgF(RAPI.SID, filename, engineScanFileFormat, mImageHandle, IMAGEINDEX.IMAGES_INDEX_NATIVE, true), "Saving scanned image to file");
-                // The image handle is released before the next load reuses the same variable, so
-                // each pass frees exactly the page it loaded.
-                RAPI.SafeAPICall(RecAPI.kRecFreeImg(mImageHandle), "Releasing scanned page");
+                try
+                {
+                    RAPI.SafeAPICall(RecAPI.kRecSaveImgF(RAPI.SID, filename, engineScanFileFormat, mImageHandle, IMAGEINDEX.IMAGES_INDEX_NATIVE, true), "Saving scanned image to file");
+                }
+                finally
+                {
+                    // The image handle is released, even when the save fails, before the next
+                    // load reuses the same variable, so each pass frees exactly the page it loaded.
+                    RAPI.SafeAPICall(RecAPI.kRecFreeImg(mImageHandle), "Releasing scanned page");
+                }
 
                 // Check ADF
                 RAPI.SafeAPICall(RecAPI.kRecGetScanADF(RAPI.SID, ref mAdfState), "Getting ADF status");

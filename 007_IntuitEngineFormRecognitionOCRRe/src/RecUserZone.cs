@@ -9,16 +9,15 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
  public int Top { get {return mZone.rectBBox.top;} }
  public int Bottom { get {return mZone.rectBBox.bottom;} }
  /// <summary>
- /// Width and Height subtract one beyond the raw coordinate difference, so left 10 and right 50
- /// gives 39, not 40. Callers mixing these with Left/Right arithmetic must account for that offset.
+ /// Width and Height are the raw coordinate differences, so left 10 and right 50 gives 40.
  /// </summary>
- public int Width { get { return mZone.rectBBox.right - mZone.rectBBox.left-1;} }
+ public int Width { get { return mZone.rectBBox.right - mZone.rectBBox.left;} }
  /// <summary>
  /// Always reports a single area, the bounding box.
  /// </summary>
  public int AreaCount { get {return 1;} }
  public int Right { get {return mZone.rectBBox.right;} }
- public int Height { get {return mZone.rectBBox.bottom - mZone.rectBBox.top-1;} }
+ public int Height { get {return mZone.rectBBox.bottom - mZone.rectBBox.top;} }
  public int Left {get {return mZone.rectBBox.left;} }
  public Intuit.Engine.FormRecognition.OCRSDKAccess.IOCRCharacters Characters { get {throw new System.InvalidOperationException("Not implemented." );} }
  public bool IsFlowType {get {return mZone.type == ZONETYPE.ZT_FLOWTEXT;} }

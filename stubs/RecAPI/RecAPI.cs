@@ -703,7 +703,7 @@ namespace ScanSoft.OmniPage.CSDK
 			return RECERR.REC_OK;
 		}
 
-		public static RECERR kRecGetScanBitsPerSampleCapa(int sid, ref RSDII mode)
+		public static RECERR kRecGetScanBitsPerSample(int sid, ref RSDII mode)
 		{
 			mode = mBitsPerSample;
 			return RECERR.REC_OK;
