@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using Intuit.Engine.FormRecognition.OCREngine;
 using Intuit.Engine.FormRecognition.Recognition;
+using Intuit.Engine.FormRecognition.Recognition.OCR;
 using Xunit;
 
 namespace FormRecognition.Tests
@@ -110,15 +112,42 @@ namespace FormRecognition.Tests
 				"<Checkbox ReferenceName='Box13' HorizontalWindowSizeX='20' HorizontalWindowSizeY='20' MaximumLineLength='150' FillPercentage='80' CheckboxArea='4100' CheckboxAreaTolerance='30' CheckboxRatio='100' CheckboxRatiolTolerance='15' />");
 			try
 			{
-				XmlDocument result = Result(Recognize(folder, rules, TestPages.W2(folder, "w2.bmp", "123-45-6789", "52,345.67")), "W2");
+				string page = TestPages.W2(folder, "w2.bmp", "123-45-6789", "52,345.67");
+				List<string> temporary = new List<string>(Directory.GetFiles(Path.GetTempPath(), "*.tmp"));
+				XmlDocument result = Result(Recognize(folder, rules, page), "W2");
 				XmlElement value = (XmlElement)result.SelectSingleNode("//Field[@ID='RETIREMENTPLAN']/Value");
 				Assert.Equal("True", value.GetAttribute("Value"));
 				Assert.Equal("100", value.GetAttribute("DataConfidence"));
+				// The check-box area's image is not left in the temp folder.
+				foreach (string file in Directory.GetFiles(Path.GetTempPath(), "*.tmp"))
+					Assert.Contains(file, temporary);
 			}
 			finally
 			{
 				OCRProEngine.Instance.SDKType = SDKType.RecAPI;
 			}
+		}
+
+		[Fact]
+		public void RuledLinesMeetWhereTheyCross()
+		{
+			OCRLine rising = new OCRLine(100, 100, 300, 300, 3);
+			OCRLine top = new OCRLine(100, 100, 500, 100, 3);
+			OCRLine upright = new OCRLine(300, 50, 300, 400, 3);
+			Assert.Equal(new Point(233, 233), rising.IntersectionPoint(new OCRLine(100, 500, 300, 100, 3)));
+			Assert.Equal(new Point(300, 300), rising.IntersectionPoint(upright));
+
+			OCRLine bottom = new OCRLine(100, 300, 500, 300, 3);
+			Assert.False(top.LinesIntersect(bottom));
+			Assert.True(top.IsParallel(bottom));
+			Assert.False(top.IsParallel(upright));
+
+			OCRLine stub = new OCRLine(100, 200, 150, 200, 3);
+			Assert.False(stub.ReallyCloseToBothLines(new OCRLine(120, 100, 120, 300, 3), new OCRLine(500, 100, 500, 300, 3)));
+
+			top.ExtendLineToPoint(new Point(600, 98));
+			Assert.Equal(100, top.StartX);
+			Assert.Equal(600, top.EndX);
 		}
 
 		[Fact]

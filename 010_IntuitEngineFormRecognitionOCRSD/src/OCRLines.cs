@@ -60,7 +60,7 @@ namespace Intuit.Engine.FormRecognition.OCRSDKAccess
         {
             get 
             {
-                return ((OCRLine)List[indx]); 
+                return ((IOCRLine)List[indx]); 
             }
             
             set 

@@ -234,9 +234,9 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
             {
                 return true;
             }
-            // && binds tighter than ||, so this reads as line1 hit, or (line2 hit and the length
-            // test). Whenever line1 alone is hit, the method returns true.
-            if ( this.IntersectsVertically( line1 ) || this.IntersectsVertically( line2 ) && ( this.EndX - this.StartX ) >= ( line2.StartX - line1.EndX ) * .5 )
+            // Either line hit is enough when this line is at least half as long as the gap
+            // between the two lines.
+            if ( ( this.IntersectsVertically( line1 ) || this.IntersectsVertically( line2 ) ) && ( this.EndX - this.StartX ) >= ( line2.StartX - line1.EndX ) * .5 )
             {
                 return true;
             }
@@ -421,11 +421,11 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
         {
             Point retVal = new Point( );
             
-            // Two NaN slopes never compare equal, so two near-horizontal lines skip this early
-            // return and reach the orientation branch below.
+            // Equal slopes, or two near-horizontal lines (NaN slopes, which never compare equal),
+            // are parallel and have no intersection.
             double slope = line.Slope;
             
-            if ( slope == Slope )
+            if ( slope == Slope || ( double.IsNaN( slope ) && double.IsNaN( Slope ) ) )
             {
                 return retVal;
             }
@@ -437,11 +437,11 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
                 retVal.X = Convert.ToInt32( Math.Round( ( line.YIntercept - YIntercept ) / ( Slope - line.Slope ), 0 ) );
                 if ( Math.Abs( Slope ) < Math.Abs( line.Slope ) )
                 {
-                    retVal.Y = Convert.ToInt32( Math.Round( Slope * m_StartX + YIntercept, 0 ) );
+                    retVal.Y = Convert.ToInt32( Math.Round( Slope * retVal.X + YIntercept, 0 ) );
                 }
                 else
                 {
-                    retVal.Y = Convert.ToInt32( Math.Round( line.Slope * m_StartX + line.YIntercept, 0 ) );
+                    retVal.Y = Convert.ToInt32( Math.Round( line.Slope * retVal.X + line.YIntercept, 0 ) );
                 }
             }
             else
@@ -452,6 +452,13 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
                 {
                     retVal.X = line.StartX;
                     retVal.Y = this.StartY;
+                }
+                else if ( IsValidSlope( Slope ) && double.IsPositiveInfinity( slope ) )
+                {
+                    // This line is diagonal and the other vertical: the point is on this line at
+                    // the other line's X.
+                    retVal.X = line.StartX;
+                    retVal.Y = Convert.ToInt32( Math.Round( Slope * retVal.X + YIntercept, 0 ) );
                 }
                 else
                 {
@@ -484,11 +491,11 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
             // no-intersection result.
             if ( ( intersectPoint.X > 0 ) && ( intersectPoint.Y > 0 ) )
             {
-                // If the point lies before the start on either axis, the start moves; otherwise
-                // the end moves. For example, line (100,50)-(300,50) with point (60,50) becomes
-                // (60,50)-(300,50).
-                if ( ( m_StartX > intersectPoint.X ) ||
-                    ( m_StartY > intersectPoint.Y ) )
+                // If the point lies before the start along the line's run (either axis for a
+                // diagonal line), the start moves; otherwise the end moves. For example, line
+                // (100,50)-(300,50) with point (60,50) becomes (60,50)-(300,50).
+                if ( ( LineOrient != OCRLineOrientation.Vertical && m_StartX > intersectPoint.X ) ||
+                    ( LineOrient != OCRLineOrientation.Horizontal && m_StartY > intersectPoint.Y ) )
                 {
                     m_StartX = intersectPoint.X;
                     m_StartY = intersectPoint.Y;
@@ -553,7 +560,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
         /// <param name="testLine">OCRLine object</param>
         public bool IsParallel( OCRLine testLine )
         {
-            if ( this.LinesIntersect( testLine ) )
+            if ( !this.LinesIntersect( testLine ) )
             {
                 return true;
             }

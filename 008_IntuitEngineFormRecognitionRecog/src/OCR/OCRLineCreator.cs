@@ -111,14 +111,15 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
             {
                 originLine = testLines[x];
                 terminateLine = null;
-                // The whole list is scanned and the last match within 25 wins. That match can be
-                // the origin line itself, which gives a zero-length line at its own end.
-                for ( int y = 0; y < testLines.Count; y++ )
+                // The lines after the origin are scanned and the first match within 25 wins, so
+                // each line of a group joins the next one.
+                for ( int y = x + 1; y < testLines.Count; y++ )
                 {
                     testLine = testLines[y];
                     if ( Math.Abs( originLine.CoordinateValue( comparePoint ) - testLine.CoordinateValue( comparePoint ) ) <= 25)
                     {
                         terminateLine = testLine;
+                        break;
                     }
                 }
 

@@ -195,9 +195,10 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 			page.SaveImageArea(ImageType.BMP, tempFileName, recZone.Left, recZone.Top, recZone.Right, recZone.Bottom);
 			OCRProcessCheckBoxZone.ProcessImage(tempFileName, parametersfileName, tempPath);
 			XMLKFLOCRResults result = OCRProcessCheckBoxZone.LoadResults(tempPath + "xboxrslt.xml");
-			// The results file is removed after loading so a later call cannot read stale results;
-			// if loading throws it is left behind.
+			// The results file and the zone image are removed after loading so a later call cannot
+			// read stale results; if loading throws they are left behind.
 			File.Delete(tempPath + "xboxrslt.xml");
+			File.Delete(tempFileName);
 			return result;
 		}
 		private static void CheckParameters(string imageFilename, RecognitionInfo.RecZone recZone, OCROMRParameters parameters)

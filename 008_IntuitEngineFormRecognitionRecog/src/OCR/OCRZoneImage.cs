@@ -107,6 +107,13 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 
         private void CreateBitmap(IOCRPage ocrPage)
         {
+            // A second call first releases what the first one made.
+            if (this.mZoneBitmap != null)
+            {
+                this.mGraphics.Dispose();
+                this.mLinePen.Dispose();
+                this.mZoneBitmap.Dispose();
+            }
             this.mZoneBitmap = new Bitmap(ocrPage.Image.Width, ocrPage.Image.Height,
                 PixelFormat.Format24bppRgb);
             this.mXDPI = ocrPage.Image.DPIX;
@@ -199,6 +206,16 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
             {
                 if (disposing)
                 {
+                    if (this.mGraphics != null)
+                    {
+                        this.mGraphics.Dispose();
+                        this.mGraphics = null;
+                    }
+                    if (this.mLinePen != null)
+                    {
+                        this.mLinePen.Dispose();
+                        this.mLinePen = null;
+                    }
                     if (this.mZoneBitmap != null)
                     {
                         this.mZoneBitmap.Dispose();

@@ -72,9 +72,10 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
         /// <returns></returns>
         public override bool Equals(object obj)
         {
-            // Casts without checks: a null or non-Point argument throws instead of returning
-            // false.
-            Point point = (Point)obj;
+            // A null or non-Point argument is not equal.
+            Point point = obj as Point;
+            if (point == null)
+                return false;
             return point.X == X && point.Y == Y;
         }
 

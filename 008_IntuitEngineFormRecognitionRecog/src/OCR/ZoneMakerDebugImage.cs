@@ -21,8 +21,8 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 
 		public void Save(string filename)
 		{
-			Bitmap bitmap = CreateBitmap();
-			bitmap.Save(filename);
+			using (Bitmap bitmap = CreateBitmap())
+				bitmap.Save(filename);
 		}
 
 		private Bitmap CreateBitmap()
@@ -43,10 +43,12 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 				g.DrawLine(p, line.X1, line.Y1, line.X2, line.Y2);
 			}
 
+			p.Dispose();
 			p = new Pen(Color.Red);
 			p.Width = 10;
 
 			Font f = new Font("Arial", 25);
+			b.Dispose();
 			b = new SolidBrush(Color.Black);
 
 			foreach (Point point in mRectFixer.NewPoints)
@@ -62,6 +64,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 			
 			int count = 1;
 			
+			f.Dispose();
 			f = new Font("Arial", 30, FontStyle.Bold);
 
 			foreach (Rektangle rectangle in mRectFixer.ValidRectangles)
@@ -74,6 +77,10 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 				count++;
 			}
 
+			g.Dispose();
+			p.Dispose();
+			b.Dispose();
+			f.Dispose();
 			return bitmap;
 		}
 	}
