@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Xml;
+using System.Xml.Serialization;
 using Intuit.Engine.FormRecognition.OCREngine;
 using Intuit.Engine.FormRecognition.Recognition;
 using Intuit.Engine.FormRecognition.Recognition.OCR;
+using Intuit.Engine.FormRecognition.Recognition.Parse;
+using Intuit.Engine.FormRecognition.Recognition.Parse.Rules;
 using Xunit;
 
 namespace FormRecognition.Tests
@@ -148,6 +152,53 @@ namespace FormRecognition.Tests
 			top.ExtendLineToPoint(new Point(600, 98));
 			Assert.Equal(100, top.StartX);
 			Assert.Equal(600, top.EndX);
+		}
+
+		[Fact]
+		public void CityEndsAtTheLastState()
+		{
+			string folder = TestPages.Folder();
+			XmlDocument summary = Recognize(folder,
+				"<DocumentRules><Document Name='Place'><Field ID='City' MapID='CITY' DataType='City'><IdentifyField><Keyword>Wages</Keyword></IdentifyField><DataExtract Location='RightOf' /></Field></Document></DocumentRules>",
+				TestPages.Form(folder, "a.bmp", "LA PLACE LA 70068"));
+			Assert.Equal("LA PLACE", Value(Result(summary, "Place"), "CITY"));
+		}
+
+		[Fact]
+		public void KeywordsAndValidationsFollowTheirRules()
+		{
+			// Terms combine left to right: (Alpha and Beta) or Gamma; a first child joined by or.
+			XmlSerializer serializer = new XmlSerializer(typeof(IdentifyRule));
+			IdentifyRule rule = (IdentifyRule)serializer.Deserialize(new StringReader(
+				"<IdentifyRule><Keyword>Alpha</Keyword><Keyword Logical='and'>Beta</Keyword><Keyword Logical='or'>Gamma</Keyword></IdentifyRule>"));
+			Assert.True(IdentifyEvaluator.Evaluate("Gamma", rule, new MatchResults()));
+			rule = (IdentifyRule)serializer.Deserialize(new StringReader(
+				"<IdentifyRule><Keyword>Alpha</Keyword><KeywordGroup Logical='or'><Keyword>Gamma</Keyword></KeywordGroup></IdentifyRule>"));
+			Assert.True(IdentifyEvaluator.Evaluate("Gamma", rule, new MatchResults()));
+
+			// Extended search keeps each compare type's own expressions.
+			MatchResult match;
+			Assert.True(new KeywordEvaluator().Evaluate("Zebra", RuleCompareType.Equal, "Zebra", true, out match));
+			Assert.True(new KeywordEvaluator().Evaluate("Zebra", RuleCompareType.Contains, "XZebraX", true, out match));
+			System.Collections.IComparer comparer = (System.Collections.IComparer)Activator.CreateInstance(
+				typeof(KeywordEvaluator).Assembly.GetType("Intuit.Engine.FormRecognition.Recognition.Parse.ExpressionComparer"), true);
+			Assert.Equal(0, comparer.Compare(new Regex("ab.c"), new Regex("ab.d")));
+
+			DataValidateRuleCollection validations = new DataValidateRuleCollection();
+			DataValidateRule range = new DataValidateRule();
+			range.Type = RuleValidateType.Range;
+			range.Value = "1";
+			range.AltValue = "100000";
+			validations.Add(range);
+			DataValidateRule greater = new DataValidateRule();
+			greater.Type = RuleValidateType.GreaterThan;
+			greater.Value = "900";
+			validations.Add(greater);
+			Assert.True(DataValidateHelper.Validate(validations, RuleDataType.Numeric, "6789.01"));
+			Assert.False(DataValidateHelper.Validate(validations, RuleDataType.Numeric, "99"));
+
+			Assert.Equal("Twelve", ConvertHelper.NumericToTextWords(12));
+			Assert.Equal("Forty Five", ConvertHelper.NumericToTextWords(45));
 		}
 
 		[Fact]

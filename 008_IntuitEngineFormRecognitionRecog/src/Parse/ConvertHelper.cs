@@ -25,6 +25,8 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 			{
 				case 1:
 					nStr = GetOnesText(c[0]);
+					if(nStr == String.Empty)
+						nStr = "Zero";
 					break;
 				case 2:
 					nStr = GetTensText(c[0], c[1]);
@@ -54,7 +56,8 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 					throw new ArgumentException(String.Format("Out of range numeric value {0}in NumericToTextWords.", number.ToString()), "number");
 			}
 			
-			return nStr;
+			// An empty ones or tens part leaves no trailing space, so 20 gives "Twenty".
+			return nStr.TrimEnd();
 		}
 		#endregion
 	
@@ -92,7 +95,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 				{
 					case '0': return "Ten";
 					case '1': return "Eleven";
-					case '2': return "Tweleve";
+					case '2': return "Twelve";
 					case '3': return "Thirteen";
 					case '4': return "Fourteen";
 					case '5': return "Fifteen";
@@ -109,7 +112,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 			{
 				case '2': return "Twenty " + GetOnesText(val2);
 				case '3': return "Thirty " + GetOnesText(val2);
-				case '4': return "Fourty " + GetOnesText(val2);
+				case '4': return "Forty " + GetOnesText(val2);
 				case '5': return "Fifty " + GetOnesText(val2);
 				case '6': return "Sixty " + GetOnesText(val2);
 				case '7': return "Seventy " + GetOnesText(val2);

@@ -294,7 +294,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                                 // are considered.
                                 if (object.ReferenceEquals(item, this.DocField) == false && item.Compound == true && item.CompoundLink == this.DocField.CompoundLink)
                                 {
-                                    parsed = processedFields.Contains(item);
+                                    parsed = parsed && processedFields.Contains(item);
                                 }
                             }
                         }

@@ -76,7 +76,8 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
             if (state != string.Empty)
             {
                 state = ExpressionHelper.ApplyWordBoundary(state);
-                MatchResult matchState = ExpressionHelper.RunMatch(dataText, state);
+                MatchResult matchState = ExpressionHelper.RunMatch(dataText, state,
+                    System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.RightToLeft);
                 if (MatchSuccess(matchState))
                 {
                     dataText = DataExtractHelper.ExtractLeftOf(dataText, matchState);

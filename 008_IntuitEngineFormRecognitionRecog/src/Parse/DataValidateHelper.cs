@@ -116,7 +116,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 			if (retVal)
 			{
 				// Check the range...
-				int dataValue = Convert.ToInt32(data);
+				double dataValue = Convert.ToDouble(data);
 				retVal = dataValue >= minValueInt && dataValue <= maxValueInt;
 			}
 
@@ -144,11 +144,11 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
           break;
 
         case RuleValidateType.GreaterThan:
-          retVal = (string.Compare(data, constValue) > 0);
+          retVal = ValidateNumeric(data) && Convert.ToDouble(data) > Convert.ToDouble(constValue);
           break;
 
         case RuleValidateType.LessThan:
-          retVal = (string.Compare(data, constValue) < 0);
+          retVal = ValidateNumeric(data) && Convert.ToDouble(data) < Convert.ToDouble(constValue);
           break;
       }
 

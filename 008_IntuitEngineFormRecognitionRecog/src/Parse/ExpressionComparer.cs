@@ -42,7 +42,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
       if (!(y is Regex))
       {
         throw new ArgumentException(
-          string.Format("Keyword Evaluator recieved invalid object type {0} for expression comparer.", x.GetType().ToString()),
+          string.Format("Keyword Evaluator recieved invalid object type {0} for expression comparer.", y.GetType().ToString()),
           "Y"
           );
       }
@@ -111,7 +111,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
             retVal = -1;
           }
         }
-        else
+        else if (ExpressionHelper.EndOnWordBoundary(expr2))
         {
           retVal = 1;
         }

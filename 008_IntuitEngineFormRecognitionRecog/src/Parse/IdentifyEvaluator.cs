@@ -154,8 +154,11 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 				if (next != null)
 				{
 					// Tested against the next keyword's Logical, e.g. a false result ahead of an
-					// and keyword ends the loop.
+					// and keyword ends the loop, unless a later keyword of the other logical can
+					// still change the result.
 					exitEval = KeepEvaluating(next.Logical, retVal);
+					for (int later = index + 2; exitEval && later < keywords.Count; later++)
+						exitEval = keywords[later].Logical == next.Logical;
 				}
 
 				//--
@@ -180,6 +183,8 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 					// no keywords, KeepEvaluating(and, true) is false, so children are always
 					// evaluated.
 					exitEval = KeepEvaluating(identifies[0].Logical, retVal);
+					for (int later = 1; exitEval && later < identifies.Count; later++)
+						exitEval = identifies[later].Logical == identifies[0].Logical;
 				}
 				else
 				{
@@ -203,10 +208,11 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 				MatchResults childMatches = new MatchResults();
 
 				// Evaluate expression...
-				if (index == 0)
+				if (index == 0 && identifyRule.Keywords.Count == 0)
 				{
 					// Each child gets a fresh match list, copied up only if the running result is
-					// still true after it.
+					// still true after it. After keywords, the first child's Logical joins it to
+					// their result.
 					retVal = EvaluateLogical(RuleLogical.and, retVal, Evaluate(zoneText, rule, childMatches, extendedSearch));
 				}
 				else
@@ -224,6 +230,8 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 				if (next != null)
 				{
 					exitEval = KeepEvaluating(next.Logical, retVal);
+					for (int later = index + 2; exitEval && later < identifies.Count; later++)
+						exitEval = identifies[later].Logical == next.Logical;
 				}
 
 				//--

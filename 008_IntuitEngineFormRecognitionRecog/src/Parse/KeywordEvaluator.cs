@@ -445,12 +445,12 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 			if (extendedSearch && compare != RuleCompareType.Expression)
 			{
 				KeywordDictionary dictionary = KeywordReferences.Instance.Dictionary;
-				// The cache key is the keyword alone. Two calls with the same keyword but
-				// different compare types therefore share whichever expression set was built
-				// first.
-				if (dictionary.Contains(keyword))
+				// The cache key is the keyword with its compare type, since the expression set
+				// depends on both.
+				string cacheKey = keyword + "|" + compare.ToString();
+				if (dictionary.Contains(cacheKey))
 				{
-					CopyExpressions(dictionary[keyword], mExpressions);
+					CopyExpressions(dictionary[cacheKey], mExpressions);
 					
 				}
 				else
@@ -482,7 +482,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 					// The cache stores its own copy, so clearing mExpressions on the next call
 					// leaves it intact.
 					CopyExpressions(mExpressions, comparableExpressions);
-					dictionary.Add(keyword, comparableExpressions);
+					dictionary.Add(cacheKey, comparableExpressions);
 				}
 			}
 		}

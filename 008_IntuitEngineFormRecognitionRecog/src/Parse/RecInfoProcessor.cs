@@ -119,8 +119,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 		}
 
 		/// <summary>
-		/// A form with no identifying fields divides 0 by 0 here. NaN then makes Convert.ToInt32
-		/// throw.
+		/// A form with no identifying fields matches none of them.
 		/// </summary>
 		private int PercentOfFieldMatches(string text, Document document)
 		{
@@ -128,6 +127,8 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 			// 2 of 3 fields gives 66.67, which becomes 67.
 			double countofmatchedfields = 0,countofallfields =0;
 			countofallfields = document.Fields.Count;
+			if (countofallfields == 0)
+				return 0;
 
 			MatchResults recMatches = new MatchResults();
 			foreach (DocumentField field in document.Fields)

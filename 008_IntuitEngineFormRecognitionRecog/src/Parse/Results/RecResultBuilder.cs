@@ -191,6 +191,9 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse.Results
 				currEntityID = recResult.EntityID;
 				if (currEntityID == "undefined" || currEntityID == string.Empty)
 				{
+					// Numbers that earlier image files gave in the shared summary are skipped.
+					while (this.mRecSummary.Entities.Find("undefined " + counter.ToString()) != null)
+						counter++;
 					recResult.EntityID = "undefined " + counter.ToString();
 					counter++;
 				}
