@@ -149,8 +149,8 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse.Results
 			}
 		}
 		/// <summary>
-		/// Gives every result with an empty or "undefined" entity ID the first real ID found. If
-		/// every ID is empty, primaryID ends up empty and is written back unchanged.
+		/// Gives every result with an empty or "undefined" entity ID the first real ID found. With
+		/// no real ID, every ID stays as it was.
 		/// </summary>
 		private void UpdatePrimaryEntityID()
 		{
@@ -167,7 +167,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse.Results
 			//if the primary entity id found was not "undefined" or
 			//empty, set it at all other remaining results that have an undefined or
 			//empty id as their entity id
-			if (primaryID != "undefined")
+			if (primaryID != "undefined" && primaryID != string.Empty)
 			{
 				foreach (RecognitionResult recResult in this.mRecResults)
 				{
