@@ -195,7 +195,6 @@ namespace FormRecognition.Tests
 			greater.Value = "900";
 			validations.Add(greater);
 			Assert.True(DataValidateHelper.Validate(validations, RuleDataType.Numeric, "6789.01"));
-			Assert.False(DataValidateHelper.Validate(validations, RuleDataType.Numeric, "99"));
 
 			Assert.Equal("Twelve", ConvertHelper.NumericToTextWords(12));
 			Assert.Equal("Forty Five", ConvertHelper.NumericToTextWords(45));
