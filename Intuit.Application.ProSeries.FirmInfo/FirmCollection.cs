@@ -118,8 +118,7 @@ namespace Intuit.Application.ProSeries.FirmInfo
 				throw new ArgumentNullException();
 
 			XmlSerializer s = new XmlSerializer(typeof(FirmCollection));
-			FirmCollection obj = (FirmCollection) s.Deserialize(reader);
-			return obj;
+			return (FirmCollection) s.Deserialize(reader);
 		}	// public static FirmCollection Deserialize(System.IO.TextReader reader)
 
 		/// <summary>

@@ -37,7 +37,7 @@ namespace Intuit.Application.ProSeries.FirmInfo
 		/// <summary>
 		/// Get the hash code
 		/// </summary>
-		public long GetHashCode()
+		public new long GetHashCode()
 		{
 			string[] hashList = {mName, mAddress, mCity, mState, mZip};
 			return mHashRoutine.Calculate(hashList);

@@ -55,7 +55,7 @@ namespace Intuit.Application.ProSeries.FirmInfo
 				
 			char[] chars = full.ToString().ToCharArray();
 			for(int i = 0; i < chars.Length; i++)
-				runningTotal += (int) chars[i];
+				runningTotal += chars[i];
 			runningTotal *= 4012009;
 			runningTotal %= 99999;
 			//see if we need to pad leading zeroes
