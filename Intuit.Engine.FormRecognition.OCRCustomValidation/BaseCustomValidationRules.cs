@@ -302,18 +302,19 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation
         }
 
         /// <summary>
-        /// An index of -1 with All means the whole field is flagged, not one instance of it.
+        /// An index of -1 with FieldAndDescriptor means the whole field is flagged, not one
+        /// instance of it.
         /// </summary>
         public void FlagField(string fieldName)
         {
-            FlagField(fieldName, -1, OCRValidateApplicableTo.All);
+            FlagField(fieldName, -1, OCRValidateApplicableTo.FieldAndDescriptor);
         }
 
         public void FlagField(string fieldName, int index,
             OCRValidateApplicableTo applyTo)
         {
-            // The key joins the name, scope and index, for example "RECID_All.-1". The same field
-            // can therefore be held once per scope and index pair.
+            // The key joins the name, scope and index, for example "RECID_FieldAndDescriptor.-1".
+            // The same field can therefore be held once per scope and index pair.
             string key = string.Format("{0}_{1}.{2}", fieldName, applyTo.ToString(), index);
             if (m_FlaggedFields.ContainsKey(key))
             {

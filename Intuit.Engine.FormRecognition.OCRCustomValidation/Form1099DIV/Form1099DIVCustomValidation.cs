@@ -11,7 +11,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099DIV
     /// "ICustomCrossValidation"
     /// or from the corresponding base classes
     /// </summary>
-    [CustomValidation("1099-DIV", "CustomValidation for Form 1099DIV", CustomValidationAttribute.ValidationModeType.Document)]
+    [CustomValidation("1099-DIV", "CustomValidation for Form 1099DIV", CustomValidationAttribute.ValidationModeType.vDocument)]
     internal class Form1099DIVCustomValidation : BaseCustomValidation
     {
         /// <summary>

@@ -11,8 +11,8 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099INT
     /// "ICustomCrossValidation"
     /// or from the corresponding base classes
     /// </summary>
-    [CustomValidation("1099-INT", "CustomValidation for Form 1099-INT", CustomValidationAttribute.ValidationModeType.Document)]
-    internal class Form1099DIVCustomValidation : BaseCustomValidation
+    [CustomValidation("1099-INT", "CustomValidation for Form 1099-INT", CustomValidationAttribute.ValidationModeType.vDocument)]
+    internal class Form1099INTCustomValidation : BaseCustomValidation
     {
         /// <summary>
         /// Execute function is called when the group of documents is passed

@@ -5,7 +5,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099MISC
     // Form 1099-MISC
     [CustomValidation("1099-MISC"
         , "CustomValidation for Form 1099-MISC"
-        , CustomValidationAttribute.ValidationModeType.Automated)]
+        , CustomValidationAttribute.ValidationModeType.vEntity)]
     class Form1099MISCCustomValidation : BaseCustomValidation
     {
 

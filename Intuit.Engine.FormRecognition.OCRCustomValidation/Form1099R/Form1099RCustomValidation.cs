@@ -57,7 +57,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
     }
 
     // Custom Validation
-    [CustomValidation("1099-R", "CustomValidation for Form 1099R", CustomValidationAttribute.ValidationModeType.Automated)]
+    [CustomValidation("1099-R", "CustomValidation for Form 1099R", CustomValidationAttribute.ValidationModeType.vEntity)]
     class Form1099RCustomValidation : BaseCustomValidation
     {
 

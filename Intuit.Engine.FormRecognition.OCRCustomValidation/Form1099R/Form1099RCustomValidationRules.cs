@@ -237,8 +237,8 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
                 if ((FieldDoubleDataExists("STAMOUNT", nLoop) == true) &&
                     (FieldExists("PYERSTID", nLoop) == false))
                 {
-                    FlagField("STAMOUNT", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
-                    FlagField("PYERSTID", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
+                    FlagField("STAMOUNT", nLoop + 1, OCRValidateApplicableTo.FieldAndDescriptor);
+                    FlagField("PYERSTID", nLoop + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                     ++nReturn;
                 }
             }
@@ -269,7 +269,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
 
                 if (bFlagField == true)
                 {
-                    FlagField("STDIST", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
+                    FlagField("STDIST", nLoop + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                     FlagField("GROSSDIST");
                     ++nReturnValue;
                     bFlagField = false;
@@ -297,7 +297,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
 
                 if (bFlagField == true)
                 {
-                    FlagField("LCLDIST", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
+                    FlagField("LCLDIST", nLoop + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                     FlagField("GROSSDIST");
                     ++nReturnValue;
                     bFlagField = false;
@@ -340,7 +340,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
 
                     if (bPHAS == true)
                     {
-                        FlagField("PYERSTPYERSTID", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
+                        FlagField("PYERSTPYERSTID", nLoop + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                         ++nCount;
                         bPHAS = false;
                     }
@@ -364,8 +364,8 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
                 if ((FieldExists("PYERSTID", nLoop) == true) &&
                     (FieldExists("PYERST", nLoop) == false))
                 {
-                    FlagField("PYERSTID", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
-                    FlagField("PYERST", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
+                    FlagField("PYERSTID", nLoop + 1, OCRValidateApplicableTo.FieldAndDescriptor);
+                    FlagField("PYERST", nLoop + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                     ++nReturnValue;
                 }
             }
@@ -389,8 +389,8 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
                 if ((FieldDoubleDataExists("STAMOUNT", nLoop) == true) &&
                     (FieldExists("STDIST", nLoop) == false))
                 {
-                    FlagField("STAMOUNT", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
-                    FlagField("STDIST", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
+                    FlagField("STAMOUNT", nLoop + 1, OCRValidateApplicableTo.FieldAndDescriptor);
+                    FlagField("STDIST", nLoop + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                     ++nReturn;
                 }
             }
@@ -413,8 +413,8 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
                 if ((FieldDoubleDataExists("LCAMOUNT", nLoop) == true) &&
                     (FieldExists("NAMELCL", nLoop) == false))
                 {
-                    FlagField("LCAMOUNT", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
-                    FlagField("NAMELCL", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
+                    FlagField("LCAMOUNT", nLoop + 1, OCRValidateApplicableTo.FieldAndDescriptor);
+                    FlagField("NAMELCL", nLoop + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                     ++nReturn;
                 }
             }
@@ -433,8 +433,8 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
                 if ((FieldDoubleDataExists("LCAMOUNT", nLoop) == true) &&
                     (FieldExists("LCLDIST", nLoop) == false))
                 {
-                    FlagField("LCAMOUNT", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
-                    FlagField("LCLDIST", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
+                    FlagField("LCAMOUNT", nLoop + 1, OCRValidateApplicableTo.FieldAndDescriptor);
+                    FlagField("LCLDIST", nLoop + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                     ++nReturn;
                 }
             }
@@ -603,7 +603,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
 
                     if (bFlaggedField == true)
                     {
-                        m_BaseRules.FlagField("STAMOUNT", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
+                        m_BaseRules.FlagField("STAMOUNT", nLoop + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                         m_BaseRules.FlagField("GROSSDIST");
                         bFlaggedField = false;
                         ++nReturnValue;
@@ -629,7 +629,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
 
                     if (bFlaggedField == true)
                     {
-                        m_BaseRules.FlagField("LCAMOUNT", nLoop + 1, OCRValidateApplicableTo.OVALIDATE_ApplicationTo_Both);
+                        m_BaseRules.FlagField("LCAMOUNT", nLoop + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                         m_BaseRules.FlagField("GROSSDIST");
                         ++nReturnValue;
                         bFlaggedField = false;

@@ -310,7 +310,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
 
                 if (!condition)
                 {
-                    this.FlagField("CODEAMOUNT", (i + 1) ,OCRValidateApplicableTo.OTHERFORM);
+                    this.FlagField("CODEAMOUNT", (i + 1) ,OCRValidateApplicableTo.FieldAndDescriptor);
                 }
             }
 
@@ -346,14 +346,14 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
                     {
                         if (!GlobalRules.Validate_StateTaxID(State, EmplyId))
                         {
-                            this.FlagField("EMPLOYERSTID", i + 1, OCRValidateApplicableTo.OTHERFORM);
+                            this.FlagField("EMPLOYERSTID", i + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                             error++;
                         }
                     }
                     else
                     {
-                        this.FlagField("EMPLOYERSTID", i + 1, OCRValidateApplicableTo.OTHERFORM);
-                        this.FlagField("STATECODE", i + 1, OCRValidateApplicableTo.OTHERFORM);
+                        this.FlagField("EMPLOYERSTID", i + 1, OCRValidateApplicableTo.FieldAndDescriptor);
+                        this.FlagField("STATECODE", i + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                         error++;
                     }
                }
@@ -382,7 +382,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
                // allowed.
                if (stateWages != 0 && State == string.Empty)
                {
-                   this.FlagField("STATECODE", i + 1, OCRValidateApplicableTo.OTHERFORM);
+                   this.FlagField("STATECODE", i + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                    errors++;
                }
            }
@@ -425,8 +425,8 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
                
                if (field1 && !field2)
                {
-                   this.FlagField("STATETAXWH", i+1, OCRValidateApplicableTo.OTHERFORM);
-                   this.FlagField("STATECODE", i+1, OCRValidateApplicableTo.OTHERFORM);
+                   this.FlagField("STATETAXWH", i+1, OCRValidateApplicableTo.FieldAndDescriptor);
+                   this.FlagField("STATECODE", i+1, OCRValidateApplicableTo.FieldAndDescriptor);
                    error++;
                }
            }
@@ -462,7 +462,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
                // Medicare wages again.
                if (StateWages > MediWages)
                {
-                   this.FlagField("STATEWAGES", i + 1, OCRValidateApplicableTo.OTHERFORM);
+                   this.FlagField("STATEWAGES", i + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                    this.FlagField("MEDICAREWAGES");
                    error++;
                }
@@ -490,7 +490,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
                // State wages need an employer state ID on the same row.
                if (StateWages != 0 && Stid == string.Empty)
                {
-                   this.FlagField("EMPLOYERSTID", i + 1, OCRValidateApplicableTo.OTHERFORM);
+                   this.FlagField("EMPLOYERSTID", i + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                    error++;
                }
            }
@@ -520,8 +520,8 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
                
                if (field1 && !field2)
                {
-                   this.FlagField("STATETAXWH", i+1, OCRValidateApplicableTo.OTHERFORM);
-                   this.FlagField("STATEWAGES", i+1, OCRValidateApplicableTo.OTHERFORM);
+                   this.FlagField("STATETAXWH", i+1, OCRValidateApplicableTo.FieldAndDescriptor);
+                   this.FlagField("STATEWAGES", i+1, OCRValidateApplicableTo.FieldAndDescriptor);
                    error++;
                }
            }
@@ -548,7 +548,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
                 // State tax withheld needs an employer state ID on the same row.
                 if (StateTaxWH != 0 && Stid == string.Empty)
                 {
-                    this.FlagField("EMPLOYERSTID", i + 1, OCRValidateApplicableTo.OTHERFORM);
+                    this.FlagField("EMPLOYERSTID", i + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                     error++;
                 }
             }
@@ -574,7 +574,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
                // Local wages must not exceed Medicare wages.
                if (LocalWages > MediWages)
                {
-                   this.FlagField("LOCALWAGES", i + 1, OCRValidateApplicableTo.OTHERFORM);
+                   this.FlagField("LOCALWAGES", i + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                    this.FlagField("MEDICAREWAGES");
                    error++;
                }
@@ -603,8 +603,8 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
               // Local tax withheld needs local wages on the same row.
               if (localTax && !localWages)
               {
-                  this.FlagField("LOCALTAXWH",i + 1, OCRValidateApplicableTo.OTHERFORM);
-                  this.FlagField("LOCALWAGES", i + 1, OCRValidateApplicableTo.OTHERFORM);
+                  this.FlagField("LOCALTAXWH",i + 1, OCRValidateApplicableTo.FieldAndDescriptor);
+                  this.FlagField("LOCALWAGES", i + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                   error++;
               }
           }
@@ -630,8 +630,8 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
                // Local wages need a locality name on the same row.
                if (FieldWagesExists  && !FieldLocalityExists )
                {
-                   this.FlagField("LOCALWAGES", i + 1, OCRValidateApplicableTo.OTHERFORM);
-                   this.FlagField("LOCALITY", i + 1, OCRValidateApplicableTo.OTHERFORM);
+                   this.FlagField("LOCALWAGES", i + 1, OCRValidateApplicableTo.FieldAndDescriptor);
+                   this.FlagField("LOCALITY", i + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                    error++;
                }
            }
@@ -657,8 +657,8 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
                // Local tax withheld needs a locality name on the same row.
                if (FieldWTaxExists && !FieldWagesExists)
                {
-                   this.FlagField("LOCALTAXWH", i + 1, OCRValidateApplicableTo.OTHERFORM);
-                   this.FlagField("LOCALITY", i + 1, OCRValidateApplicableTo.OTHERFORM);
+                   this.FlagField("LOCALTAXWH", i + 1, OCRValidateApplicableTo.FieldAndDescriptor);
+                   this.FlagField("LOCALITY", i + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                    error++;
                }
            }
