@@ -52,11 +52,9 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation
             double ssTaxWh = GetDoubleDataForDocument(document, BaseConstants.c_SSTAXWH);
             double medicareWages = GetDoubleDataForDocument(document, BaseConstants.c_MEDICAREWAGES);
             double medicareTaxWh = GetDoubleDataForDocument(document, BaseConstants.c_MEDICARETAXWH);
-            bool bContinuation = wages == 0 && fedTaxWh == 0 
+            return wages == 0 && fedTaxWh == 0 
                 && ssWages == 0 && ssTaxWh == 0 
                 && medicareWages == 0 && medicareTaxWh == 0;
-
-            return bContinuation;
         }
 
         /// <summary>
@@ -66,8 +64,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation
         /// <returns></returns>
         public string GetStringData(string fieldName)
         {
-            string value = m_Document.GetFieldData(fieldName);
-            return value.ToUpper();
+            return m_Document.GetFieldData(fieldName).ToUpper();
         }
 
         /// <summary>
@@ -78,8 +75,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation
         /// <returns></returns>
         public string GetStringData(string fieldName, int index)
         {
-            string value = m_Document.GetFieldData(fieldName, index);
-            return value.ToUpper();
+            return m_Document.GetFieldData(fieldName, index).ToUpper();
         }
         /// <summary>
         /// Gets a string data from current document for the given Descriptor field case Upper
@@ -88,8 +84,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation
         /// <returns></returns>
         public string GetDescriptorData(string fieldName)
         {
-            string value = m_Document.GetDescriptorData(fieldName);
-            return value.ToUpper();
+            return m_Document.GetDescriptorData(fieldName).ToUpper();
         }
 
         /// <summary>
@@ -100,8 +95,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation
         /// <returns></returns>
         public string GetDescriptorData(string fieldName, int index)
         {
-            string value = m_Document.GetDescriptorData(fieldName, index);
-            return value.ToUpper();
+            return m_Document.GetDescriptorData(fieldName, index).ToUpper();
         }
 
         /// <summary>
@@ -149,8 +143,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation
             }
             try
             {
-                double result = Convert.ToDouble(data);
-                return result;
+                return Convert.ToDouble(data);
             }
             catch
             {
@@ -179,8 +172,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation
             }
             try
             {
-                double result = Convert.ToDouble(data);
-                return result;
+                return Convert.ToDouble(data);
             }
             catch
             {
@@ -204,8 +196,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation
             }
             try
             {
-                double result = Convert.ToDouble(data);
-                return result;
+                return Convert.ToDouble(data);
             }
             catch
             {

@@ -34,13 +34,13 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099INT
 
             // The getter reads the recipient values on first access, after blank flagging. The
             // later rules reuse those stored values.
-            ValidationRules.ValidateRecipentsInfo.ValidateRecipientsInfo_1();
-            ValidationRules.ValidateRecipentsInfo.ValidateRecipientsInfo_2();
-            ValidationRules.ValidateRecipentsInfo.ValidateRecipientsInfo_3();
-            ValidationRules.ValidateRecipentsInfo.ValidateRecipientsInfo_4();
-            ValidationRules.ValidateRecipentsInfo.ValidateRecipientsInfo_5();
-            ValidationRules.ValidateRecipentsInfo.ValidateRecipientsInfo_6();
-            ValidationRules.ValidateRecipentsInfo.ValidateRecipientsInfo_7();
+            ValidationRules.ValidateRecipientsInfo.ValidateRecipientsInfo_1();
+            ValidationRules.ValidateRecipientsInfo.ValidateRecipientsInfo_2();
+            ValidationRules.ValidateRecipientsInfo.ValidateRecipientsInfo_3();
+            ValidationRules.ValidateRecipientsInfo.ValidateRecipientsInfo_4();
+            ValidationRules.ValidateRecipientsInfo.ValidateRecipientsInfo_5();
+            ValidationRules.ValidateRecipientsInfo.ValidateRecipientsInfo_6();
+            ValidationRules.ValidateRecipientsInfo.ValidateRecipientsInfo_7();
             ValidationRules.ValidateBox6Box7();
 
             return true;

@@ -9,7 +9,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099INT
     /// </summary>
     internal class Form1099INTCustomValidationRules : BaseCustomValidationRules
     {
-        private Form1099INTCustomValidationRules_RecipientsInfo m_ValidateRecipentsInfo = null;
+        private Form1099INTCustomValidationRules_RecipientsInfo m_ValidateRecipientsInfo = null;
 
         public Form1099INTCustomValidationRules(IOCRDocuments documents,
             IOCRDocument document)
@@ -104,16 +104,16 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099INT
         /// Built on first use. The values it reads at construction are kept for the life of this
         /// rules object.
         /// </summary>
-        public Form1099INTCustomValidationRules_RecipientsInfo ValidateRecipentsInfo
+        public Form1099INTCustomValidationRules_RecipientsInfo ValidateRecipientsInfo
         {
             get
             {
-                if (m_ValidateRecipentsInfo == null)
+                if (m_ValidateRecipientsInfo == null)
                 {
-                    m_ValidateRecipentsInfo = new Form1099INTCustomValidationRules_RecipientsInfo(this);
+                    m_ValidateRecipientsInfo = new Form1099INTCustomValidationRules_RecipientsInfo(this);
                 }
 
-                return m_ValidateRecipentsInfo;
+                return m_ValidateRecipientsInfo;
             }
         }
 

@@ -162,7 +162,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099MISC
                 {
                     // The box validator gets the base rules, so it can only reach GetDoubleData
                     // and FlagField, not the form-specific members.
-                    m_ValidateBox4 = new Form1099MISCCustomValidation_Box4(this as BaseCustomValidationRules);
+                    m_ValidateBox4 = new Form1099MISCCustomValidation_Box4(this);
                 }
                 return m_ValidateBox4;
             }
@@ -174,7 +174,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099MISC
             {
                 if (m_ValidateBox16 == null)
                 {
-                    m_ValidateBox16 = new Form1099MISCCustomValidation_Box16(this as BaseCustomValidationRules);
+                    m_ValidateBox16 = new Form1099MISCCustomValidation_Box16(this);
                 }
                 return m_ValidateBox16;
             }

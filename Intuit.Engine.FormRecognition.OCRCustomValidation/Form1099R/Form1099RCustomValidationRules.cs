@@ -14,7 +14,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
         // Variables for each validation rules class
         //
 
-        private Form1099RCustomValidation_ValidateRecipientsInfo m_ValidateRecipentsInfo = null;
+        private Form1099RCustomValidation_ValidateRecipientsInfo m_ValidateRecipientsInfo = null;
         /// <summary>
         /// Box 4, box 7 and recipient helpers are created on first access. They read their field
         /// values once at that point, so values that change later are not seen.
@@ -92,11 +92,11 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
         {
             get
             {
-                if (m_ValidateRecipentsInfo == null)
+                if (m_ValidateRecipientsInfo == null)
                 {
-                    m_ValidateRecipentsInfo = new Form1099RCustomValidation_ValidateRecipientsInfo(this);
+                    m_ValidateRecipientsInfo = new Form1099RCustomValidation_ValidateRecipientsInfo(this);
                 }
-                return m_ValidateRecipentsInfo;
+                return m_ValidateRecipientsInfo;
             }
         }
 
@@ -160,9 +160,9 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.Form1099R
         public bool Validate_Box2b_2()
         {
             string strTotalDist = GetStringData("TOTALDIST");
-            string strToTEmpCotributions = GetStringData("TOTEMPCONT");
+            string strTotEmpContributions = GetStringData("TOTEMPCONT");
 
-            if ((strTotalDist != string.Empty) && (strToTEmpCotributions != string.Empty))
+            if ((strTotalDist != string.Empty) && (strTotEmpContributions != string.Empty))
             {
                 FlagField("TOTALDIST");
                 FlagField("TOTEMPCONT");

@@ -44,13 +44,13 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormSSA1099
         /// </summary>
         public bool ValidateBenefitPaid()
         {
-            double taxWithheldValue = GetDoubleData(Consts.c_BENEFITPAID);
+            double benefitPaidValue = GetDoubleData(Consts.c_BENEFITPAID);
             double netBenefitsValue = GetDoubleData(Consts.c_NETBENEFIT);
             double repaidValue = GetDoubleData(Consts.c_BENEFITREPAID);
 
             // Net benefits must equal benefits paid less benefits repaid, in whole cents: paid
             // 100, repaid 20 and net 80 pass, while net 50 flags all three amount fields.
-            if (System.Math.Round(netBenefitsValue, 2) == System.Math.Round(taxWithheldValue - repaidValue, 2))
+            if (System.Math.Round(netBenefitsValue, 2) == System.Math.Round(benefitPaidValue - repaidValue, 2))
             {
                 return true;
             }

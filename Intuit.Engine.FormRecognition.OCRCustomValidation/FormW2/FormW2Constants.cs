@@ -81,7 +81,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
             ValidationRules.ValidateBox16_1();
             ValidationRules.ValidateBox16_2();
             ValidationRules.ValidateBox16Box17();
-            ValidationRules.BalidateBox17();
+            ValidationRules.ValidateBox17();
             ValidationRules.Validate_Box18();
             ValidationRules.ValidateBox18Box19();
             ValidationRules.ValidateBox18Box20();

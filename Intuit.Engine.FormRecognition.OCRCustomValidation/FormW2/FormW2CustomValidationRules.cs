@@ -237,11 +237,11 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
        public bool ValidateBox6()
         {
             double medicareWH = this.GetDoubleData("MEDICARETAXWH");
-            double medicareCodeWH = this.GetDoubleData("MEDICAREWAGES");
+            double medicareWages = this.GetDoubleData("MEDICAREWAGES");
 
             // Medicare tax is 1.45% of Medicare wages, rounded to whole units. Example: 50000
             // gives 725. There is no wage limit, so every amount is compared.
-            double medicareCompute = medicareCodeWH * 0.0145;
+            double medicareCompute = medicareWages * 0.0145;
             medicareCompute = System.Math.Round(medicareCompute, 0);
             medicareWH = System.Math.Round(medicareWH, 0);
            
@@ -269,13 +269,13 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
             {
                 bool condition = true;
                 string code = this.GetDescriptorData("CODEAMOUNT", i);
-                double PayableType = this.GetDoubleData("CODEAMOUNT", i);
+                double CodeAmount = this.GetDoubleData("CODEAMOUNT", i);
                 
                 switch (code)
                 {
                     case "D":
                         // Amounts above 20000 for D or G, and above 15000 for F, are flagged.
-                        if (PayableType > 20000)
+                        if (CodeAmount > 20000)
                         {
                             condition = false;
                         }
@@ -284,7 +284,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
                         break;
 
                     case "G":
-                        if (PayableType > 20000)
+                        if (CodeAmount > 20000)
                         {
                             condition = false;
                         }
@@ -293,7 +293,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
                         break;
 
                     case "F":
-                        if (PayableType > 15000)
+                        if (CodeAmount > 15000)
                         {
                             condition = false;
                         }
@@ -303,7 +303,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
                 }
 
                 // An amount with no code cannot be matched to a limit, so that row is flagged.
-                if (PayableType != 0 && code.Length == 0)
+                if (CodeAmount != 0 && code.Length == 0)
                 {
                     condition = false;
                 }
@@ -368,9 +368,9 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
        public bool ValidateBox15_3()
        {
            int StateWagesCount = this.GetMaxDataCount("STATEWAGES");
-           int MediStateCount = this.GetMaxDataCount("STATECODE");
+           int StateCodeCount = this.GetMaxDataCount("STATECODE");
 
-           int maximumDataCount = (StateWagesCount > MediStateCount) ? StateWagesCount : MediStateCount;
+           int maximumDataCount = (StateWagesCount > StateCodeCount) ? StateWagesCount : StateCodeCount;
 
            int errors = 0;
            for (int i = 0; i < maximumDataCount; i++)
@@ -505,9 +505,9 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
        public bool ValidateBox16Box17()
        {
            int stateTaxCount = this.GetMaxDataCount("STATETAXWH");
-           int stateCodeCount = this.GetMaxDataCount("STATEWAGES");
+           int stateWagesCount = this.GetMaxDataCount("STATEWAGES");
            
-           int countMax = (stateTaxCount > stateCodeCount) ? stateTaxCount : stateCodeCount;
+           int countMax = (stateTaxCount > stateWagesCount) ? stateTaxCount : stateWagesCount;
 
            int error = 0;
 
@@ -533,7 +533,7 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
            return false;
        }
 
-       public bool BalidateBox17()
+       public bool ValidateBox17()
        {
             int stateTaxWHCount = this.GetMaxDataCount("STATETAXWH");
             int empStidCount = this.GetMaxDataCount("EMPLOYERSTID");
@@ -645,17 +645,17 @@ namespace Intuit.Engine.FormRecognition.OCRCustomValidation.FormW2
        public bool ValidateBox19Box20()
        {
            int taxCount = this.GetMaxDataCount("LOCALTAXWH");
-           int wagesCount = this.GetMaxDataCount("LOCALITY");
+           int localityCount = this.GetMaxDataCount("LOCALITY");
 
-           int maxCount = (taxCount > wagesCount) ? taxCount : wagesCount;
+           int maxCount = (taxCount > localityCount) ? taxCount : localityCount;
 
            int error = 0;
            for (int i = 0; i < maxCount; i++)
            {
                bool FieldWTaxExists = this.FieldDoubleDataExists("LOCALTAXWH", i);
-               bool FieldWagesExists = this.FieldExists("LOCALITY", i);
+               bool FieldLocalityExists = this.FieldExists("LOCALITY", i);
                // Local tax withheld needs a locality name on the same row.
-               if (FieldWTaxExists && !FieldWagesExists)
+               if (FieldWTaxExists && !FieldLocalityExists)
                {
                    this.FlagField("LOCALTAXWH", i + 1, OCRValidateApplicableTo.FieldAndDescriptor);
                    this.FlagField("LOCALITY", i + 1, OCRValidateApplicableTo.FieldAndDescriptor);
