@@ -54,7 +54,7 @@ namespace Intuit.Jalrato.Map.Features.QuickBase.Util
                 {
                     // Only the element's text is returned, so nested markup inside it is
                     // flattened.
-                    return (object)element.InnerText;
+                    return element.InnerText;
                 }
             }
             return null;
