@@ -10,7 +10,7 @@ namespace Intuit.Engine.FormRecognition.OCREngine
 	public class OCREngineXml
 	{
 		#region OCR XML constant definitions
-		public const string NSPrefx = "OCR";
+		public const string NSPrefix = "OCR";
 		// NOTE: This is the namespace used in the ProEngine XML.
 		public const string OCRNamespace = "http://www.scansoft.com/omnipage/xml/ssdoc-schema3.xsd";
 
@@ -22,7 +22,7 @@ namespace Intuit.Engine.FormRecognition.OCREngine
 			XmlNamespaceManager nsMgr = new XmlNamespaceManager( nameTable );
 			// XPath queries must write elements as "OCR:name". This is the only mapping added, so
 			// unprefixed names will not match namespaced elements.
-			nsMgr.AddNamespace( NSPrefx, OCRNamespace );
+			nsMgr.AddNamespace( NSPrefix, OCRNamespace );
 			return nsMgr;
 		}
 		#endregion
