@@ -18,7 +18,7 @@ namespace Intuit.Engine.FormRecognition.OCRIProSDK
 		{
 			get
 			{
-				return mZone.Type == IProPlus.tagZONETYPE.ZONETYPE_FLOW;
+				return mZone.Type == IProPlus.tagZONETYPE.ZT_FLOW;
 			}
 		}
 

@@ -40,8 +40,7 @@ namespace IProPlus
 	public enum tagZONETYPE
 	{
 		ZT_RECT,
-		ZT_FLOW,
-		ZONETYPE_FLOW = ZT_FLOW
+		ZT_FLOW
 	}
 
 	public enum tagLANGUAGES
