@@ -109,11 +109,11 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 		public static RECERR CheckRecError(RECERR rc, string errormsg, bool ignorePassword)
 		{
 			// This code is returned without throwing, whatever ignorePassword is.
-			if ((int)rc == -2147170995)
+			if (rc == RECERR.RSD_NO_MORE_PAGES)
 			{
 				return rc;
 			}
-			else if (!(rc == 0 || (rc == (RECERR)312851 && ignorePassword)))
+			else if (!(rc == 0 || (rc == RECERR.RECERR_INVALIDPDFPASSWORD && ignorePassword)))
 			{
 				int ErrorCode = 0;
 				String ExplanationOfError = null;

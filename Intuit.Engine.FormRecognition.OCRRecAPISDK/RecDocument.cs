@@ -75,13 +75,13 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 			// initial prompt message for the 1st password prompt
 			string reason = cDocumentOpenPasswordText;
 
-			ENCRYPT_LEVEL encyrption;
-			RAPI.SafeAPICall(RecAPI.kRecGetPDFEncLevel(this.mImageHandle, out encyrption),
+			ENCRYPT_LEVEL encryption;
+			RAPI.SafeAPICall(RecAPI.kRecGetPDFEncLevel(this.mImageHandle, out encryption),
 				"Error determining PDF password protection level.");
 
 			// 40-bit RC4 switches the prompt to the copy-permission wording; every other level
 			// keeps the plain password wording.
-			if (encyrption == ENCRYPT_LEVEL.ENCRYPT_LEVEL_40BIT_RC4)
+			if (encryption == ENCRYPT_LEVEL.ENCRYPT_LEVEL_40BIT_RC4)
 			{
 				reason = cCopyPermissionPasswordText;
 			}
@@ -126,8 +126,7 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 					"The password provided for file '{0}' was incorrect.  Source Doc Auto-Entry cannot open the file.",
 					filenameFriendly);
 
-				OCRShared.OCRUserException ex = new OCRShared.OCRUserException(msg);
-				throw ex;
+				throw new OCRShared.OCRUserException(msg);
 			}
 		}
 

@@ -82,9 +82,7 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 			if (UserDictionaryFilename != string.Empty)
 			{
 				tempOCRDictionary = LoadRecUserDictionary.LoadOCRDictionary(UserDictionaryFilename);
-				// The LANGUAGES value -2 is the "auto" setting named in the message; unchecked
-				// allows the negative cast.
-				RAPI.SafeAPICall(RecAPI.kRecSetSpellLanguage(RAPI.SID, unchecked((LANGUAGES)(-2))), "Setting language to auto");
+				RAPI.SafeAPICall(RecAPI.kRecSetSpellLanguage(RAPI.SID, LANGUAGES.LANG_AUTO), "Setting language to auto");
 				RAPI.SafeAPICall(RecAPI.kRecSetSpell(RAPI.SID, true), "Setting spell");
 				RAPI.SafeAPICall(RecAPI.kRecSetSpellCorrection(RAPI.SID, true), "Setting spell correction");
 			} 
@@ -108,9 +106,8 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
             Init();
 			// First create pdf file.
 			int fileHandle = 0;
-			// Opens the output file with the mode and format codes 256 and 27; the same format 27
-			// must be passed to kRecSaveImg below.
-			RAPI.SafeAPICall(RecAPI.kRecOpenImgFile(outputPDFFileName, ref fileHandle, (FILEOPENMODE)256, (IMF_FORMAT)27), string.Format("Creating image file {0}", outputPDFFileName));
+			// The same PDF format must be passed to kRecSaveImg below.
+			RAPI.SafeAPICall(RecAPI.kRecOpenImgFile(outputPDFFileName, ref fileHandle, FILEOPENMODE.FOM_CREATE, IMF_FORMAT.IMF_PDF), string.Format("Creating image file {0}", outputPDFFileName));
 			try
 			{
 				foreach (string imageFile in sourceImages) 
@@ -121,7 +118,7 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 						// Every page of every source image is appended in order to the one output
 						// file.
 						foreach (RecPage page in doc.Pages)
-							RAPI.SafeAPICall(RecAPI.kRecSaveImg(RAPI.SID, fileHandle, (IMF_FORMAT)27, page.PageHandle, (IMAGEINDEX)1, true), 
+							RAPI.SafeAPICall(RecAPI.kRecSaveImg(RAPI.SID, fileHandle, IMF_FORMAT.IMF_PDF, page.PageHandle, (IMAGEINDEX)1, true), 
 								string.Format("Saving image to file {0}", imageFile));
 					}
 				}

@@ -86,8 +86,7 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 
 		public bool IsFlowType
 		{
-			// Zone type 0 counts as flow; every other type returns false.
-			get { return mZone.type == (ZONETYPE)0; }
+			get { return mZone.type == ZONETYPE.ZT_FLOWTEXT; }
 		}
 		#endregion
 	}

@@ -142,12 +142,12 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
         /// <param name="scannerUIMode">ScannerUIMode enum (ApplicationUI, NativeUI or SSMUI)</param>
         public bool IsUIModeAvailable(ScannerUIMode scannerUIMode)
         {
-            RSDST capatibilities = 0;
-            RAPI.SafeAPICall(RecAPI.kRecGetScanStartModeCapa(RAPI.SID, ref capatibilities), "Getting scanner start modes");
-            RSDST border = GetEngineUIMode(scannerUIMode);
+            RSDST capabilities = 0;
+            RAPI.SafeAPICall(RecAPI.kRecGetScanStartModeCapa(RAPI.SID, ref capabilities), "Getting scanner start modes");
+            RSDST engineUIMode = GetEngineUIMode(scannerUIMode);
             // The capability value is a bit mask; the mode is available when its flag is set, for
             // example a mask holding APP_UI and NATIVE_UI makes SSMUI unavailable.
-            if ((capatibilities & border) == 0)
+            if ((capabilities & engineUIMode) == 0)
                 return false;
             return true;
         }
@@ -226,23 +226,23 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
             else lPaperSource = RSDPS.RSD_PS_FLATBED;
             if ((lSource & RSDPS.RSD_PS_SIMPLEX) != 0) lPaperSource |= RSDPS.RSD_PS_SIMPLEX;
             if ((lSource & RSDPS.RSD_PS_DUPLEX) != 0) lPaperSource |= RSDPS.RSD_PS_DUPLEX;
-            RECERR mScanErr = RecAPI.kRecSetScanPaperSource(RAPI.SID, lPaperSource);
+            RECERR scanErr = RecAPI.kRecSetScanPaperSource(RAPI.SID, lPaperSource);
             // An incompatible scanner is turned into a user-facing exception here rather than
             // passing through CheckRecError.
-            if (mScanErr == RECERR.RSD_COM_SCANNER_IS_INCOMPATIBLE)
+            if (scanErr == RECERR.RSD_COM_SCANNER_IS_INCOMPATIBLE)
                 throw new Intuit.Engine.FormRecognition.OCRShared.OCRUserException("The selected scanner or driver is not compatible with SDAE. Please choose another scanner or scanner driver.");
-            RAPI.CheckRecError(mScanErr, "Setting scanner paper source", true);
+            RAPI.CheckRecError(scanErr, "Setting scanner paper source", true);
         }
         
         public void Initialize()
         {
             bool selected = false;
-            RECERR mScanErr = RecAPI.kRecSetScannerSelected(RAPI.SID, mScannerName, ref selected);
+            RECERR scanErr = RecAPI.kRecSetScannerSelected(RAPI.SID, mScannerName, ref selected);
             // A device-not-ready result when selecting the scanner is reported to the user as an
             // incompatible scanner; other errors go through CheckRecError.
-            if (mScanErr == RECERR.RSD_COM_DEV_NOT_READY)
+            if (scanErr == RECERR.RSD_COM_DEV_NOT_READY)
                 throw new OCRUserException("The selected scanner or driver is not compatible with SDAE. Please choose another scanner or scanner driver.");
-            RAPI.CheckRecError(mScanErr, String.Format("Setting scanner to {0}", mScannerName), true);
+            RAPI.CheckRecError(scanErr, String.Format("Setting scanner to {0}", mScannerName), true);
             return;
         }
 
@@ -260,8 +260,8 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
         public bool ScanPages(ScanFileFormat scanFileFormat, string filename)
         {
             RSDPS paper_source_mode = 0;
-            RSDAS mAdfState = 0;
-            int mImageHandle = 0;
+            RSDAS adfState = 0;
+            int imageHandle = 0;
 
             IMF_FORMAT engineScanFileFormat;
             switch (scanFileFormat)
@@ -285,8 +285,8 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
                 // end-of-loop ADF status to stop.
                 if ((paper_source_mode & RSDPS.RSD_PS_ADF) != 0)
                 { // ADF
-                    RAPI.SafeAPICall(RecAPI.kRecGetScanADF(RAPI.SID, ref mAdfState), "Getting scanner ADF status");
-                    switch (mAdfState)
+                    RAPI.SafeAPICall(RecAPI.kRecGetScanADF(RAPI.SID, ref adfState), "Getting scanner ADF status");
+                    switch (adfState)
                     {
                         case RSDAS.RSD_AS_HAS_DOCUMENTS:
                         case RSDAS.RSD_AS_FULL:
@@ -297,7 +297,7 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
                 }
 
                 // Scan an image
-                if (RAPI.SafeAPICall(RecAPI.kRecLoadImg(RAPI.SID, -1, ref mImageHandle, 1), "Scanning page") == RECERR.RSD_NO_MORE_PAGES)
+                if (RAPI.SafeAPICall(RecAPI.kRecLoadImg(RAPI.SID, -1, ref imageHandle, 1), "Scanning page") == RECERR.RSD_NO_MORE_PAGES)
                     return false;
 
                 // Every page is saved to the same filename; the last argument set to true is
@@ -305,19 +305,19 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
                 // on how the engine treats it.
                 try
                 {
-                    RAPI.SafeAPICall(RecAPI.kRecSaveImgF(RAPI.SID, filename, engineScanFileFormat, mImageHandle, IMAGEINDEX.IMAGES_INDEX_NATIVE, true), "Saving scanned image to file");
+                    RAPI.SafeAPICall(RecAPI.kRecSaveImgF(RAPI.SID, filename, engineScanFileFormat, imageHandle, IMAGEINDEX.IMAGES_INDEX_NATIVE, true), "Saving scanned image to file");
                 }
                 finally
                 {
                     // The image handle is released, even when the save fails, before the next
                     // load reuses the same variable, so each pass frees exactly the page it loaded.
-                    RAPI.SafeAPICall(RecAPI.kRecFreeImg(mImageHandle), "Releasing scanned page");
+                    RAPI.SafeAPICall(RecAPI.kRecFreeImg(imageHandle), "Releasing scanned page");
                 }
 
                 // Check ADF
-                RAPI.SafeAPICall(RecAPI.kRecGetScanADF(RAPI.SID, ref mAdfState), "Getting ADF status");
+                RAPI.SafeAPICall(RecAPI.kRecGetScanADF(RAPI.SID, ref adfState), "Getting ADF status");
 
-            } while (mAdfState == RSDAS.RSD_AS_HAS_DOCUMENTS || mAdfState == RSDAS.RSD_AS_FULL);
+            } while (adfState == RSDAS.RSD_AS_HAS_DOCUMENTS || adfState == RSDAS.RSD_AS_FULL);
 
             return true;
         }

@@ -41,7 +41,7 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 
 			// The flag makes Scanner.ini get recreated on every construction, so the name list
 			// reflects the current system.
-			RAPI.SafeAPICall(RecAPI.kRecScanInit((IntPtr) 0, cScannerINI,
+			RAPI.SafeAPICall(RecAPI.kRecScanInit(IntPtr.Zero, cScannerINI,
 				ScanSoft.OmniPage.CSDK.SCAN_INI.SI_FORCEINIRECREATE, null),
 				"Initializing scanning API");
 
@@ -120,8 +120,7 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 		/// </summary>
 		public void InstallScanner()
 		{
-			IntPtr res = (IntPtr) 0;
-			RAPI.SafeAPICall(RecAPI.kRecScannerWizard(res, Intuit.Engine.FormRecognition.OCRSDKAccess.BaseEngine.ProductName), 
+			RAPI.SafeAPICall(RecAPI.kRecScannerWizard(IntPtr.Zero, Intuit.Engine.FormRecognition.OCRSDKAccess.BaseEngine.ProductName), 
 				"Executing scanner wizard");
 		}
 
