@@ -297,13 +297,13 @@ namespace Intuit.Engine.FormRecognition.Recognition
 
       // Load up the recognition process module
       RecognitionProgress.ActionMessage = "Initializing document parsing.";
-      RecInfoProcessor proccessor = new RecInfoProcessor(mRecSummary, mDocumentRules, mResultDirectory);
+      RecInfoProcessor processor = new RecInfoProcessor(mRecSummary, mDocumentRules, mResultDirectory);
       // The assembly path is passed on only when custom validation is enabled.
       if (mCustomValidation)
-        proccessor.CVAssemblyFilePath = mCVAssemblyFilePath;
+        processor.CVAssemblyFilePath = mCVAssemblyFilePath;
 
       // Process the document regions to extract data
-      proccessor.Process(recInfo);
+      processor.Process(recInfo);
 
       // Cleanup checkboxes
       CleanupExtraImageFiles(recInfo);

@@ -17,7 +17,7 @@ namespace Intuit.Engine.FormRecognition.Recognition
     /// <summary>
     /// The embedded resource name must match this exactly or Initialize throws.
     /// </summary>
-    const string mDefaultConfiguration = "Intuit.Engine.FormRecognition.Recognition.Recognition.xml";
+    const string cDefaultConfiguration = "Intuit.Engine.FormRecognition.Recognition.Recognition.xml";
 
     static readonly object mLockObj = new object();
     static RecognitionConfig mInstance;
@@ -44,13 +44,13 @@ namespace Intuit.Engine.FormRecognition.Recognition
 
       string[] names = exeAssembly.GetManifestResourceNames();
       // The resource is checked first so a missing configuration gives a clear message.
-      if (System.Array.IndexOf(names, mDefaultConfiguration) == -1)
+      if (System.Array.IndexOf(names, cDefaultConfiguration) == -1)
       {
-        throw new InvalidOperationException(string.Format("Could not locate recognition configuration : {0}!", mDefaultConfiguration));
+        throw new InvalidOperationException(string.Format("Could not locate recognition configuration : {0}!", cDefaultConfiguration));
       }
 
       // LoadConfiguration closes the reader even when deserialization fails.
-      StreamReader reader = new StreamReader(exeAssembly.GetManifestResourceStream(mDefaultConfiguration));
+      StreamReader reader = new StreamReader(exeAssembly.GetManifestResourceStream(cDefaultConfiguration));
       LoadConfiguration(reader);
     }
 

@@ -106,11 +106,11 @@ namespace Intuit.Engine.FormRecognition.Recognition
       RecognitionProgress.Reset();
 
       // Load up the rules
-      ProcessImageFile proccessor = new ProcessImageFile(this.mFormRulesFile, resultsDirectory);
+      ProcessImageFile processor = new ProcessImageFile(this.mFormRulesFile, resultsDirectory);
       try
       {
         // Must be set before processing so the rules' custom validation settings take effect.
-        proccessor.ExtensionsPath = mExtensionsPath;
+        processor.ExtensionsPath = mExtensionsPath;
         RecognitionProgress.ActionMessage = "Initializing recognition process";
         RecognitionProgress.DocumentCount = this.mImageFiles.Count;
         // Doubled, which suggests each page reports progress twice; this counts every image before
@@ -120,18 +120,18 @@ namespace Intuit.Engine.FormRecognition.Recognition
         foreach ( string filename in this.mImageFiles )
         {
           RecognitionProgress.StartDocument(docnum, filename);
-          proccessor.Process(filename);
+          processor.Process(filename);
           // The document number is increased after the end notice, so start and end share the same
           // number.
           RecognitionProgress.EndDocument(docnum++, filename);
         }
-        proccessor.FinalizeImageProcessing();
+        processor.FinalizeImageProcessing();
       }
       finally
       {
         // The summary is saved even when processing or validation throws; the complete notice is
         // sent only on success.
-        proccessor.SaveSummary(this.mSummaryFile);
+        processor.SaveSummary(this.mSummaryFile);
       }
       RecognitionProgress.Complete();
     }

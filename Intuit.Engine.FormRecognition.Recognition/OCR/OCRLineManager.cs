@@ -115,11 +115,11 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
         }
         private OCRLineCollection GetVerticalLines(OCRLineCollection ocrLines)
         {
-            OCRLineCollection oCRLineCollection = ocrLines.FilterLines(new OCRLineFilter(OCRLineManager.IsVerticalLine));
+            OCRLineCollection lines = ocrLines.FilterLines(new OCRLineFilter(OCRLineManager.IsVerticalLine));
             // Sorted on X first so index 0 is the leftmost and the last entry the rightmost
             // vertical line.
-            oCRLineCollection.Sort(OCRLineSortOrientation.AscendingSortXY);
-            return oCRLineCollection;
+            lines.Sort(OCRLineSortOrientation.AscendingSortXY);
+            return lines;
         }
         private static bool IsVerticalLine(OCRLine ocrLine)
         {
@@ -138,11 +138,11 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
         }
         private OCRLineCollection GetHorizontalLines(OCRLineCollection ocrLines)
         {
-            OCRLineCollection oCRLineCollection = ocrLines.FilterLines(new OCRLineFilter(OCRLineManager.IsHorizontalLine));
+            OCRLineCollection lines = ocrLines.FilterLines(new OCRLineFilter(OCRLineManager.IsHorizontalLine));
             // Sorted on Y first so index 0 is the topmost and the last entry the bottommost
             // horizontal line.
-            oCRLineCollection.Sort(OCRLineSortOrientation.AscendingSortYX);
-            return oCRLineCollection;
+            lines.Sort(OCRLineSortOrientation.AscendingSortYX);
+            return lines;
         }
         private static bool IsHorizontalLine(OCRLine ocrLine)
         {

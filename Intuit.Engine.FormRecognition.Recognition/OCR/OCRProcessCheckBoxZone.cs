@@ -23,32 +23,32 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 		private static extern void ProcessImage(string imageFileName, string parametersFilename, string resultsDirectory);
 		private static string CreateParameterFile(OCROMRParameters parameters, int targetDPI)
 		{
-			XMLOMRParameters xMLOMRParameters = new XMLOMRParameters();
+			XMLOMRParameters omrParameters = new XMLOMRParameters();
 			// Reference resolution of the values in OCROMRParameters.
 			int baseDPI = 300;
 			// Area scales with the square of the ratio: 400 at 300 DPI becomes sqrt(400)=20, times
 			// 2 = 40, squared = 1600 at 600 DPI.
 			double area = OCRProcessCheckBoxZone.AdjustAreaForDPI(targetDPI, baseDPI, parameters.CheckboxArea);
-			xMLOMRParameters.AcceptableCheckboxArea = Convert.ToInt32(Math.Round(area));
-			xMLOMRParameters.AcceptableCheckboxAreaTolerance = parameters.CheckboxAreaTolerance;
-			xMLOMRParameters.AcceptableCheckboxRatio = parameters.CheckboxRatio;
-			xMLOMRParameters.AcceptableCheckboxRatiolTolerance = parameters.CheckboxRatiolTolerance;
-			xMLOMRParameters.FillPercentage = parameters.FillPercentage;
+			omrParameters.AcceptableCheckboxArea = Convert.ToInt32(Math.Round(area));
+			omrParameters.AcceptableCheckboxAreaTolerance = parameters.CheckboxAreaTolerance;
+			omrParameters.AcceptableCheckboxRatio = parameters.CheckboxRatio;
+			omrParameters.AcceptableCheckboxRatiolTolerance = parameters.CheckboxRatiolTolerance;
+			omrParameters.FillPercentage = parameters.FillPercentage;
 			// Linear sizes scale with the plain ratio: a window of 10 pixels at 300 DPI becomes 20
 			// at 600 DPI and 5 at 150 DPI.
 			double ratio = (double)targetDPI / (double)baseDPI;
-			xMLOMRParameters.HorizontalWindowSizeX = OCRProcessCheckBoxZone.AdjustPixelsForDPI(ratio, parameters.HorizontalWindowSizeX);
-			xMLOMRParameters.HorizontalWindowSizeY = OCRProcessCheckBoxZone.AdjustPixelsForDPI(ratio, parameters.HorizontalWindowSizeY);
-			xMLOMRParameters.MaximumLineLength = OCRProcessCheckBoxZone.AdjustPixelsForDPI(ratio, parameters.MaximumLineLength);
+			omrParameters.HorizontalWindowSizeX = OCRProcessCheckBoxZone.AdjustPixelsForDPI(ratio, parameters.HorizontalWindowSizeX);
+			omrParameters.HorizontalWindowSizeY = OCRProcessCheckBoxZone.AdjustPixelsForDPI(ratio, parameters.HorizontalWindowSizeY);
+			omrParameters.MaximumLineLength = OCRProcessCheckBoxZone.AdjustPixelsForDPI(ratio, parameters.MaximumLineLength);
 			string tempFilename = OCRUtil.GetTempFilename(".ocr");
-			xMLOMRParameters.Debug = RecognitionConfig.Instance.Debug;
+			omrParameters.Debug = RecognitionConfig.Instance.Debug;
 			// CreateNewMode throws if the temp name already exists rather than overwriting another
 			// file.
 			FileStream fileStream = new FileStream(tempFilename, FileMode.CreateNew);
 			try
 			{
 				XmlSerializer xmlSerializer = new XmlSerializer(typeof(XMLOMRParameters));
-				xmlSerializer.Serialize(fileStream, xMLOMRParameters);
+				xmlSerializer.Serialize(fileStream, omrParameters);
 			}
 			finally
 			{
@@ -73,39 +73,39 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 		public void Process(RecognitionInfo.OriginalZoneCollection oZones, string imageFilename, RecognitionInfo.RecZone recZone, OCROMRParameters parameters)
 		{
 			OCRProcessCheckBoxZone.CheckParameters(imageFilename, recZone, parameters);
-			using (IOCRDocument iOCRDocument = OCRProEngine.Instance.CreateNewDocument(imageFilename))
+			using (IOCRDocument ocrDocument = OCRProEngine.Instance.CreateNewDocument(imageFilename))
 			{
 				// Only one page is accepted because the parameters are scaled to that page's
 				// horizontal DPI and zones are placed on that page.
-				if (iOCRDocument.PageCount != 1)
+				if (ocrDocument.PageCount != 1)
 				{
 					throw new InvalidOperationException("OCRDocument must have 1 page only.");
 				}
-				IOCRPage iOCRPage = iOCRDocument.Pages[0];
+				IOCRPage ocrPage = ocrDocument.Pages[0];
 				// The parameter file is a temp file, deleted in the finally block whatever happens
 				// during processing.
-				string text = OCRProcessCheckBoxZone.CreateParameterFile(parameters, iOCRPage.Image.DPIX);
+				string parametersFilename = OCRProcessCheckBoxZone.CreateParameterFile(parameters, ocrPage.Image.DPIX);
 				try
 				{
 					RecognitionInfo.RecBaseZone checkBoxZone = OCRProcessCheckBoxZone.GetCheckBoxZone(recZone, oZones);
-					XMLKFLOCRResults xMLKFLOCRResults = OCRProcessCheckBoxZone.ProcessCheckboxes(checkBoxZone, iOCRPage, text);
+					XMLKFLOCRResults results = OCRProcessCheckBoxZone.ProcessCheckboxes(checkBoxZone, ocrPage, parametersFilename);
 					// Marked as recognized even when the library finds no boxes, so an empty
 					// CheckBoxes list then means none were detected.
 					recZone.CheckboxRecognized = true;
-					if (xMLKFLOCRResults != null)
+					if (results != null)
 					{
 						// Offsets use the searched zone's top-left corner because the library
 						// reported coordinates relative to the cropped image.
-						if (OCRProcessCheckBoxZone.CreateZones(xMLKFLOCRResults, checkBoxZone.Top, checkBoxZone.Left, iOCRPage))
+						if (OCRProcessCheckBoxZone.CreateZones(results, checkBoxZone.Top, checkBoxZone.Left, ocrPage))
 						{
-							iOCRPage.Recognize();
-							OCRProcessCheckBoxZone.CreateCheckboxResults(iOCRPage, recZone);
+							ocrPage.Recognize();
+							OCRProcessCheckBoxZone.CreateCheckboxResults(ocrPage, recZone);
 						}
 					}
 				}
 				finally
 				{
-					File.Delete(text);
+					File.Delete(parametersFilename);
 				}
 			}
 		}
@@ -124,25 +124,25 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 			{
 				IOCRCharacters characters = page.OCRZones[i].Characters;
 				string text = characters.Text.Trim();
-				bool flag = false;
+				bool ticked = false;
 				// Reads the character at the zone's own index in the zone text; a zone whose text
 				// is shorter than its index counts as unticked.
 				if (i < text.Length)
 				{
-					flag = (text[i] == '1');
+					ticked = (text[i] == '1');
 				}
-				RecognitionInfo.RecCheckBoxResult value = new RecognitionInfo.RecCheckBoxResult(string.Empty, flag, RecognitionInfo.ZoneSearchDirection.Up);
-				recZone.CheckBoxes.Add(value);
+				RecognitionInfo.RecCheckBoxResult result = new RecognitionInfo.RecCheckBoxResult(string.Empty, ticked, RecognitionInfo.ZoneSearchDirection.Up);
+				recZone.CheckBoxes.Add(result);
 			}
 		}
 		private static void CreateIProCheckboxResults(IOCRPage page, RecognitionInfo.RecZone recZone)
 		{
-			foreach (IOCRZone iOCRZone in page.OCRZones)
+			foreach (IOCRZone ocrZone in page.OCRZones)
 			{
-				IOCRCharacters characters = iOCRZone.Characters;
+				IOCRCharacters characters = ocrZone.Characters;
 				// A box counts as ticked only when its whole trimmed text is exactly "1".
-				RecognitionInfo.RecCheckBoxResult value = new RecognitionInfo.RecCheckBoxResult(string.Empty, characters.Text.Trim() == "1", RecognitionInfo.ZoneSearchDirection.Up);
-				recZone.CheckBoxes.Add(value);
+				RecognitionInfo.RecCheckBoxResult result = new RecognitionInfo.RecCheckBoxResult(string.Empty, characters.Text.Trim() == "1", RecognitionInfo.ZoneSearchDirection.Up);
+				recZone.CheckBoxes.Add(result);
 			}
 		}
 		private static bool CreateZones(XMLKFLOCRResults results, int offsetY, int offsetX, IOCRPage page)
@@ -155,14 +155,14 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 			// Existing user zones are removed so recognition runs only on the checkbox zones
 			// created below.
 			page.ClearUserZones();
-			XMLKFLOCRResultsXMLOMRRectangle[] xMLOMRRectangle = results.XMLOMRRectangle;
-			for (int i = 0; i < xMLOMRRectangle.Length; i++)
+			XMLKFLOCRResultsXMLOMRRectangle[] rectangles = results.XMLOMRRectangle;
+			for (int i = 0; i < rectangles.Length; i++)
 			{
-				XMLKFLOCRResultsXMLOMRRectangle xMLKFLOCRResultsXMLOMRRectangle = xMLOMRRectangle[i];
-				int top = xMLKFLOCRResultsXMLOMRRectangle.Top + offsetY;
-				int left = xMLKFLOCRResultsXMLOMRRectangle.Left + offsetX;
-				int right = xMLKFLOCRResultsXMLOMRRectangle.Right + offsetX;
-				int bottom = xMLKFLOCRResultsXMLOMRRectangle.Bottom + offsetY;
+				XMLKFLOCRResultsXMLOMRRectangle rectangle = rectangles[i];
+				int top = rectangle.Top + offsetY;
+				int left = rectangle.Left + offsetX;
+				int right = rectangle.Right + offsetX;
+				int bottom = rectangle.Bottom + offsetY;
 				page.CreateUserZone(left, top, right, bottom, ZoneCreationType.AsAutomatic);
 			}
 			if (RecognitionConfig.Instance.Debug)

@@ -31,18 +31,18 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
             RecognitionProgress.ActionMessage = "Creating Recognition Document";
             this.CopyDebugFile(imageFilename, "originalimage" + Path.GetExtension(imageFilename), 0);
             RecInfo result;
-            using (IOCRDocument iOCRDocument = OCRProEngine.Instance.CreateNewDocument(imageFilename, true))
+            using (IOCRDocument ocrDocument = OCRProEngine.Instance.CreateNewDocument(imageFilename, true))
             {
-                int pageCount = iOCRDocument.PageCount;
+                int pageCount = ocrDocument.PageCount;
                 int pageIndex = 0;
                 string[] pageImageFiles = new string[pageCount];
                 string[] checkBoxImageFiles = new string[pageCount];
                 // First pass saves a PDF and a TIFF per page before any recognition, so both files
                 // reflect the page images as loaded.
-                foreach (IOCRPage iOCRPage in iOCRDocument.Pages)
+                foreach (IOCRPage ocrPage in ocrDocument.Pages)
                 {
-                    pageImageFiles[pageIndex] = this.SavePageImage(imageFilename, iOCRPage);
-                    checkBoxImageFiles[pageIndex] = this.SaveCheckBoxPageImage(imageFilename, iOCRPage);
+                    pageImageFiles[pageIndex] = this.SavePageImage(imageFilename, ocrPage);
+                    checkBoxImageFiles[pageIndex] = this.SaveCheckBoxPageImage(imageFilename, ocrPage);
                     // Places a copy of the TIFF beside the PDF with the same base name, so each
                     // page's files can be found from the PDF path.
                     string sourceFileName = Path.ChangeExtension(pageImageFiles[pageIndex], ".tif");
@@ -53,19 +53,19 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
                 int zoneIndex = 0;
                 pageIndex = 0;
                 RecognitionProgress.DocumentPageCount = pageCount;
-                foreach (IOCRPage iOCRPage in iOCRDocument.Pages)
+                foreach (IOCRPage ocrPage in ocrDocument.Pages)
                 {
                     // PageNumber is zero based; progress and messages use one-based numbers.
-                    int pageNumber = iOCRPage.PageNumber + 1;
+                    int pageNumber = ocrPage.PageNumber + 1;
                     RecognitionProgress.StartDocumentPage(pageNumber);
                     RecognitionProgress.PageOCRPercentage = 0;
                     RecognitionProgress.ActionMessage = string.Format("Recognizing page {0} of {1}", pageNumber, pageCount);
                     RecognitionInfo.OriginalZoneCollection originalZoneCollection = new RecognitionInfo.OriginalZoneCollection();
-                    this.ProcessImagePage(iOCRPage, originalZoneCollection);
+                    this.ProcessImagePage(ocrPage, originalZoneCollection);
                     // The recognition XML is also named after the page PDF, differing only in
                     // extension.
                     string path = Path.ChangeExtension(pageImageFiles[pageIndex], ".sml");
-                    iOCRPage.ConvertToXml(path);
+                    ocrPage.ConvertToXml(path);
                     // One zone collection per page, in page order, matching the index of the saved
                     // image files.
                     zoneCollections[zoneIndex++] = originalZoneCollection;
@@ -75,7 +75,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
                 }
                 RecognitionProgress.ActionMessage = "Creating Recognition Information";
                 RecInfoLoader recInfoLoader = this.CreateRecInfoLoader();
-                RecInfo recInfo = recInfoLoader.CreateRecInfo(zoneCollections, iOCRDocument, imageFilename, this.mOutputDirectory, pageImageFiles, checkBoxImageFiles);
+                RecInfo recInfo = recInfoLoader.CreateRecInfo(zoneCollections, ocrDocument, imageFilename, this.mOutputDirectory, pageImageFiles, checkBoxImageFiles);
                 result = recInfo;
             }
             return result;
@@ -110,36 +110,36 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
         }
         protected string SavePageImage(string imageName, IOCRPage ocrPage)
         {
-            string text = string.Empty;
+            string fileName = string.Empty;
             if (RecognitionConfig.Instance.Debug)
             {
                 string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(imageName);
                 int pageNumber = ocrPage.PageNumber + 1;
                 // In debug mode an extra copy goes to the temp folder; the returned path is always
                 // the one in the output directory.
-                text = Path.Combine(Path.GetTempPath(), pageNumber + "-" + fileNameWithoutExtension + ".pdf");
-                ocrPage.SaveImage(ImageType.PDF, text);
+                fileName = Path.Combine(Path.GetTempPath(), pageNumber + "-" + fileNameWithoutExtension + ".pdf");
+                ocrPage.SaveImage(ImageType.PDF, fileName);
             }
-            text = OCRUtil.GetTempFilename(this.mOutputDirectory, ".pdf");
-            ocrPage.SaveImage(ImageType.PDF, text);
-            this.CopyDebugFile(text, "image.pdf", ocrPage.PageNumber);
-            return text;
+            fileName = OCRUtil.GetTempFilename(this.mOutputDirectory, ".pdf");
+            ocrPage.SaveImage(ImageType.PDF, fileName);
+            this.CopyDebugFile(fileName, "image.pdf", ocrPage.PageNumber);
+            return fileName;
         }
         private string SaveCheckBoxPageImage(string imageName, IOCRPage ocrPage)
         {
-            string text;
+            string fileName;
             if (RecognitionConfig.Instance.Debug)
             {
                 string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(imageName);
                 int pageNumber = ocrPage.PageNumber + 1;
-                text = Path.Combine(Path.GetTempPath(), pageNumber + "-checkboximage" + fileNameWithoutExtension + ".tif");
-                ocrPage.SaveImage(ImageType.TIFF, text);
+                fileName = Path.Combine(Path.GetTempPath(), pageNumber + "-checkboximage" + fileNameWithoutExtension + ".tif");
+                ocrPage.SaveImage(ImageType.TIFF, fileName);
             }
             // The checkbox image goes to a temp file, not the output directory; its debug copy is
             // made separately.
-            text = OCRUtil.GetTempFilename(".tif");
-            ocrPage.SaveImage(ImageType.TIFF, text);
-            return text;
+            fileName = OCRUtil.GetTempFilename(".tif");
+            ocrPage.SaveImage(ImageType.TIFF, fileName);
+            return fileName;
         }
         protected void CopyDebugFile(string sourceFile, string destFile, int pageNum)
         {

@@ -19,12 +19,12 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
                 return;
             }
             RecognitionProgress.PageOCRPercentage = 65;
-            foreach (IOCRUserZone iOCRUserZone in ocrPage.UserZones)
+            foreach (IOCRUserZone userZone in ocrPage.UserZones)
             {
                 // Only flow-type zones are recorded as original zones.
-                if (iOCRUserZone.IsFlowType)
+                if (userZone.IsFlowType)
                 {
-                    OriginalZone o = new OriginalZone(iOCRUserZone.Left, iOCRUserZone.Top, iOCRUserZone.Width, iOCRUserZone.Height);
+                    OriginalZone o = new OriginalZone(userZone.Left, userZone.Top, userZone.Width, userZone.Height);
                     oZones.Add(o);
                 }
             }

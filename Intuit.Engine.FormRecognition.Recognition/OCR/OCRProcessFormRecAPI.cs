@@ -57,11 +57,11 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
         }
         private void LoadUserZones(IOCRPage ocrPage, OriginalZoneCollection oZones)
         {
-            foreach (IOCRUserZone iOCRUserZone in ocrPage.UserZones)
+            foreach (IOCRUserZone userZone in ocrPage.UserZones)
             {
-                if (iOCRUserZone.IsFlowType)
+                if (userZone.IsFlowType)
                 {
-                    OriginalZone o = new OriginalZone(iOCRUserZone.Left, iOCRUserZone.Top, iOCRUserZone.Width, iOCRUserZone.Height);
+                    OriginalZone o = new OriginalZone(userZone.Left, userZone.Top, userZone.Width, userZone.Height);
                     oZones.Add(o);
                 }
             }

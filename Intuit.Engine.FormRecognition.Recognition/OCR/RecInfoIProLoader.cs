@@ -19,7 +19,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 
         protected override void LoadPageResults(IOCRPage ocrPage, RecPage recPage)
             {
-            var ZoneIndex = 0;
+            int ZoneIndex = 0;
 
             foreach ( IOCRZone oZone in ocrPage.OCRZones)
                 {               
@@ -43,7 +43,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
             if (chars.Count == 0 ) return;
 
             // Starts as the bottom edge of the first character, so no line feed comes before it.
-            int Ytop = chars[0].Top + chars[0].Height;
+            int prevBottom = chars[0].Top + chars[0].Height;
 
             StringBuilder sb = new StringBuilder();
             foreach (IOCRCharacter oChar in chars)
@@ -52,11 +52,11 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 
                 // A character starting below the previous character's bottom edge begins a new
                 // line. For example, a bottom of 40 and a next top of 45 adds a line feed.
-                if ( oChar.Top > Ytop)
+                if ( oChar.Top > prevBottom)
                     {                    
                     sb.Append( RecInfoIProLoader.LineFeed );
                     }
-                Ytop = oChar.Top + oChar.Height;
+                prevBottom = oChar.Top + oChar.Height;
 
                 // Carriage returns become line feeds so InnerTrimLineFeed treats both alike.
                 if ( letter == '\r') letter = RecInfoIProLoader.LineFeed;

@@ -121,18 +121,18 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 						{
 							// Despite its name, true means the point is already present and must
 							// not be added.
-							bool add = false;
+							bool found = false;
 
                             foreach (Point other in intersections)
 							{
                                 if (intersection.Equals(other))
                                 {
-                                    add = true;
+                                    found = true;
                                     break;
                                 }
 							}
 
-							if (!add)
+							if (!found)
 							{
 								intersections.Add(intersection);
 							}
@@ -152,16 +152,16 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 			// make sure the old points are added to the new points array
             foreach (Point point in m_Points)
             {
-                bool add = false;
+                bool found = false;
                 foreach (Point newPoint in m_NewPoints)
                 {
                     if (point.Equals(newPoint))
                     {
-                        add = true;
+                        found = true;
                         break;
                     }
                 }
-                if (!add)
+                if (!found)
                 {
 					m_NewPoints.Add(point);
                 }

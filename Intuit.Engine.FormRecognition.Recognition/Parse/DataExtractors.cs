@@ -471,34 +471,34 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
         /// configured count. For example, "-/" with 2 gives "[-/]{1,2}". A count below 1 is raised
         /// to 1.
         /// </summary>
-        private static string DateSeperatorPattern()
+        private static string DateSeparatorPattern()
         {
-            string seperators = RecognitionConfig.Instance.DataTypeParameter
+            string separators = RecognitionConfig.Instance.DataTypeParameter
                                 (RuleDataType.Date, "AcceptedSeperators");
-            int minSeperators = Convert.ToInt32
+            int minSeparators = Convert.ToInt32
                 (RecognitionConfig.Instance.DataTypeParameter(RuleDataType.Date, "MinSeperators"));
-            if (minSeperators < 1) minSeperators = 1;
-            string result = @"[" + seperators + "]{1," + minSeperators.ToString() + "}";
+            if (minSeparators < 1) minSeparators = 1;
+            string result = @"[" + separators + "]{1," + minSeparators.ToString() + "}";
 
             return result;
         }
 
         public static string DateExtractPattern()
         {
-            string seperator = DateSeperatorPattern();
+            string separator = DateSeparatorPattern();
             string result =
                     DateMonthPattern + // Month is a 1 to 2 digit
-                    seperator +
+                    separator +
                     DateDayPattern + // Day is a 1 to 2 digit
-                    seperator +
+                    separator +
                     DateCenturyPattern; //Years is 4 digit, or if broken up 2 digits at a time
             return result;
         }
 
         public static string DateTransformPattern()
         {
-            string seperator = DateSeperatorPattern();
-            return seperator;
+            string separator = DateSeparatorPattern();
+            return separator;
         }
 
         protected override bool DoExtractData(ResultValue resValue, string dataText)
@@ -514,11 +514,11 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                 resValue.Value = resValue.OriginalValue;
                 ConfidenceHelper.AdjustCaptureConfidence(resValue, matchResult);
 
-                // Unify the seperator between day, month, and year
-                string seperator = RecognitionConfig.Instance.DataTypeParameter
+                // Unify the separator between day, month, and year
+                string separator = RecognitionConfig.Instance.DataTypeParameter
                     (RuleDataType.Date, "DateSeperator");
                 resValue.Value = ExpressionHelper.RunReplace
-                                (resValue.Value, DateTransformPattern(), seperator);
+                                (resValue.Value, DateTransformPattern(), separator);
 
                 // Descriptor confidence goes through a local because a property cannot be passed
                 // by ref.

@@ -12,7 +12,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 		
 		private DocumentRules				mDocumentRules		= null;
 		private RecResultBuilder			mResultBuilder		= null;
-		private string						mCVAssemplyFilePath = null;
+		private string						mCVAssemblyFilePath = null;
 		
 		#endregion
 		
@@ -86,8 +86,8 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 		
 		public string CVAssemblyFilePath
 		{
-			get { return mCVAssemplyFilePath;  }
-			set { mCVAssemplyFilePath = value; }
+			get { return mCVAssemblyFilePath;  }
+			set { mCVAssemblyFilePath = value; }
 		}
 
 		/// <summary>
@@ -154,12 +154,12 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 		private void ProcessCustomValidation(RecognitionResult recResult)
 		{
 			// Custom validation is opt-in. A null or empty plug-in path skips it.
-			if ((mCVAssemplyFilePath == null) ||  (mCVAssemplyFilePath.Length == 0))
+			if ((mCVAssemblyFilePath == null) ||  (mCVAssemblyFilePath.Length == 0))
 			{
 				return;
 			}
 			CVDocument theCV = new CVDocument(recResult,mResultBuilder,mDocumentRules);
-			Intuit.Engine.FormRecognition.OCRValidation.ValidationModuleLauncherFactory.OCRFieldValidationPluginLauncher.LaunchValidationModule(mCVAssemplyFilePath,theCV,null);
+			Intuit.Engine.FormRecognition.OCRValidation.ValidationModuleLauncherFactory.OCRFieldValidationPluginLauncher.LaunchValidationModule(mCVAssemblyFilePath,theCV,null);
 		}
 	}
 }

@@ -147,15 +147,15 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR.RecognitionInfo
 		/// </summary>
 		public bool SameSize(RecBaseZone aZone)
 		{
-			double dbl1 = Math.Min(Width, aZone.Width);
-			double dbl2 = Math.Max(Width, aZone.Width);
+			double smaller = Math.Min(Width, aZone.Width);
+			double larger = Math.Max(Width, aZone.Width);
 
-			double xRatio = dbl1 / dbl2;
+			double xRatio = smaller / larger;
 
-			dbl1 = Math.Min(Height, aZone.Height);
-			dbl2 = Math.Max(Height, aZone.Height);
+			smaller = Math.Min(Height, aZone.Height);
+			larger = Math.Max(Height, aZone.Height);
 
-			double yRatio = dbl1 / dbl2;
+			double yRatio = smaller / larger;
 
 			return (xRatio >= 0.9) && (yRatio >= 0.9);
 		}

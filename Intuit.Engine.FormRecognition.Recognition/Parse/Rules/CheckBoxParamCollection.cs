@@ -21,13 +21,13 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse.Rules
     public CheckBoxParam Find(string name)
     {
       CheckBoxParam retval = null;
-      foreach (CheckBoxParam referenceTopLeft in this)
+      foreach (CheckBoxParam param in this)
       {
         // string.Compare with ignoreCase uses the current culture, so matches can depend on the
         // thread culture.
-        if (string.Compare(referenceTopLeft.ReferenceName, name, true) == 0)
+        if (string.Compare(param.ReferenceName, name, true) == 0)
         {
-          retval = referenceTopLeft;
+          retval = param;
           break;
         }
       }
