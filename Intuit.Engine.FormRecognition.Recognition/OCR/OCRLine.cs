@@ -184,8 +184,8 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
                 throw new ArgumentNullException( "testLine" );
             }
 
-            if (( StartX - 25) <= testLine.StartX && (EndX + 25) >= testLine.StartX && 
-                (testLine.StartY - 25) <= StartY && (testLine.EndY + 25) >= EndY )
+            if (( StartX - OCRConsts.CloseEnough) <= testLine.StartX && (EndX + OCRConsts.CloseEnough) >= testLine.StartX && 
+                (testLine.StartY - OCRConsts.CloseEnough) <= StartY && (testLine.EndY + OCRConsts.CloseEnough) >= EndY )
             {
                 return true;
             }
@@ -204,8 +204,8 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
             // horizontal testLine. testLine.StartY must fall within this line's Y span ±25, and
             // this line's X ends must lie within testLine's X span ±25. There is no null check
             // here, so a null testLine throws NullReferenceException.
-            if ( ( StartY - 25 ) <= testLine.StartY && ( EndY + 25 ) >= testLine.StartY
-                && ( testLine.StartX - 25 ) <= StartX && ( testLine.EndX + 25 ) >= EndX )
+            if ( ( StartY - OCRConsts.CloseEnough ) <= testLine.StartY && ( EndY + OCRConsts.CloseEnough ) >= testLine.StartY
+                && ( testLine.StartX - OCRConsts.CloseEnough ) <= StartX && ( testLine.EndX + OCRConsts.CloseEnough ) >= EndX )
             {
                 return true;
             }
@@ -365,12 +365,12 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
             // gives NaN, never infinity, and this matches the order in LineOrient.
             get
             {
-                if ( Math.Abs( m_EndY - m_StartY ) <= 25 )
+                if ( Math.Abs( m_EndY - m_StartY ) <= OCRConsts.CloseEnough )
                 {
                     // If the y values are equal then we do not have a valid slope value
                     return double.NaN; 
                 }
-                else if ( Math.Abs( m_EndX - m_StartX ) <= 25 )
+                else if ( Math.Abs( m_EndX - m_StartX ) <= OCRConsts.CloseEnough )
                 {
                     return double.PositiveInfinity;
                 }
@@ -478,9 +478,9 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
             Point pt = IntersectionPoint( line );
             
             if ( this.LineOrient == OCRLineOrientation.Horizontal )
-                return line.StartY - 25 <= pt.Y && line.EndY + 25 >= pt.Y;
+                return line.StartY - OCRConsts.CloseEnough <= pt.Y && line.EndY + OCRConsts.CloseEnough >= pt.Y;
             else if ( this.LineOrient == OCRLineOrientation.Vertical )
-                return line.StartX - 25 <= pt.X && line.EndX + 25 >= pt.X;
+                return line.StartX - OCRConsts.CloseEnough <= pt.X && line.EndX + OCRConsts.CloseEnough >= pt.X;
 
             return false;
         }
@@ -513,11 +513,11 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
             {
                 // The horizontal test comes first, so a short segment within 25 on both axes
                 // counts as horizontal.
-                if ( Math.Abs( m_StartY - m_EndY ) <= 25 )
+                if ( Math.Abs( m_StartY - m_EndY ) <= OCRConsts.CloseEnough )
                 {
                     return OCRLineOrientation.Horizontal;
                 }
-                if ( Math.Abs( m_StartX - m_EndX ) <= 25 )
+                if ( Math.Abs( m_StartX - m_EndX ) <= OCRConsts.CloseEnough )
                 {
                     return OCRLineOrientation.Vertical;
                 }

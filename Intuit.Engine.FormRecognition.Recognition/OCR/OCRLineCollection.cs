@@ -255,7 +255,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
             // ArrayList.Sort is not stable, so tied lines may end in any order. Chains such as
             // 100, 120, 140 are not transitive, and the resulting order may differ between runs
             // with different input order.
-            if ( Math.Abs( retVal ) <= 25 )
+            if ( Math.Abs( retVal ) <= OCRConsts.CloseEnough )
             {
                 retVal = 0;
             }
@@ -267,7 +267,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
         {
             int retVal = rl1.StartY - rl2.StartY;
 
-            if ( Math.Abs( retVal ) <= 25 )
+            if ( Math.Abs( retVal ) <= OCRConsts.CloseEnough )
             {
                 retVal = 0;
             }
@@ -279,7 +279,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
         {
             int retVal = rl2.StartX - rl1.StartX;
 
-            if ( Math.Abs( retVal ) <= 25 )
+            if ( Math.Abs( retVal ) <= OCRConsts.CloseEnough )
             {
                 retVal = 0;
             }
@@ -293,7 +293,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
             // their lower or later end.
             int retVal = rl2.EndY - rl1.EndY;
 
-            if ( Math.Abs( retVal ) <= 25 )
+            if ( Math.Abs( retVal ) <= OCRConsts.CloseEnough )
             {
                 retVal = 0;
             }

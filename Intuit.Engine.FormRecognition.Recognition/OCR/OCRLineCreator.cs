@@ -67,10 +67,10 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
             OCRLineCollection borderLines = new OCRLineCollection( );
             
             // The edges are added in the order top, left, bottom, right, each with width 10.
-            borderLines.Add( new OCRLine( rect.Left, rect.Top, rect.Left + rect.Width, rect.Top, 10 ) );
-            borderLines.Add( new OCRLine( rect.Left, rect.Top, rect.Left, rect.Top + rect.Height, 10 ) );
-            borderLines.Add( new OCRLine( rect.Left, rect.Top + rect.Height, rect.Left + rect.Width, rect.Top + rect.Height, 10 ) );
-            borderLines.Add( new OCRLine( rect.Left + rect.Width, rect.Top, rect.Left + rect.Width, rect.Top + rect.Height, 10 ) );
+            borderLines.Add( new OCRLine( rect.Left, rect.Top, rect.Left + rect.Width, rect.Top, OCRConsts.DefaultLineWidth ) );
+            borderLines.Add( new OCRLine( rect.Left, rect.Top, rect.Left, rect.Top + rect.Height, OCRConsts.DefaultLineWidth ) );
+            borderLines.Add( new OCRLine( rect.Left, rect.Top + rect.Height, rect.Left + rect.Width, rect.Top + rect.Height, OCRConsts.DefaultLineWidth ) );
+            borderLines.Add( new OCRLine( rect.Left + rect.Width, rect.Top, rect.Left + rect.Width, rect.Top + rect.Height, OCRConsts.DefaultLineWidth ) );
 
             foreach ( OCRLine ln in borderLines )
             {
@@ -116,7 +116,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
                 for ( int y = x + 1; y < testLines.Count; y++ )
                 {
                     testLine = testLines[y];
-                    if ( Math.Abs( originLine.CoordinateValue( comparePoint ) - testLine.CoordinateValue( comparePoint ) ) <= 25)
+                    if ( Math.Abs( originLine.CoordinateValue( comparePoint ) - testLine.CoordinateValue( comparePoint ) ) <= OCRConsts.CloseEnough)
                     {
                         terminateLine = testLine;
                         break;

@@ -161,7 +161,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 
                 // Stops at the first line that already overlaps this one and reaches at least to
                 // its lower end. Past that line no extension is needed.
-                if ( vLine.Intersects( hLine2 ) && ( hLine2.EndY + 25 ) > vLine.EndY )
+                if ( vLine.Intersects( hLine2 ) && ( hLine2.EndY + OCRConsts.CloseEnough ) > vLine.EndY )
                 {
                     break;
                 }
@@ -187,7 +187,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
             {
                 OCRLine hLine2 = horizLines[x];
 
-                if ( vLine.Intersects( hLine2 ) && ( hLine2.EndY - 25 ) < vLine.StartY )
+                if ( vLine.Intersects( hLine2 ) && ( hLine2.EndY - OCRConsts.CloseEnough ) < vLine.StartY )
                 {
                     break;
                 }
@@ -212,7 +212,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
                 
                 // Stops at a vertical line that already overlaps this one and lies near or past
                 // its right end.
-                if ( hLine.Intersects( vLine2 ) && ( hLine.EndX - 25 ) < vLine2.EndX )
+                if ( hLine.Intersects( vLine2 ) && ( hLine.EndX - OCRConsts.CloseEnough ) < vLine2.EndX )
                 {
                     break;
                 }
@@ -238,7 +238,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 
                 // Stops at a vertical line that already overlaps this one and lies to the right of
                 // its start.
-                if ( hLine.Intersects( vLine2 ) && ( hLine.StartX + 25 ) < vLine2.StartX )
+                if ( hLine.Intersects( vLine2 ) && ( hLine.StartX + OCRConsts.CloseEnough ) < vLine2.StartX )
                 {
                     break;
                 }
@@ -276,19 +276,19 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
         {   
             // Both is returned when neither end lines up within 25 with the matching end of the
             // intersecting line, so the line may need extending each way.
-            if ( Math.Abs( vLine.StartY - horizLine.StartY ) > 25 &&
-                Math.Abs( vLine.EndY - horizLine.EndY ) > 25 )
+            if ( Math.Abs( vLine.StartY - horizLine.StartY ) > OCRConsts.CloseEnough &&
+                Math.Abs( vLine.EndY - horizLine.EndY ) > OCRConsts.CloseEnough )
             {
                 return SearchDirectionOrientation.Both;
             }
 
             // With the start clear of the horizontal line by more than 25, the search runs upward.
-            if ( ( vLine.StartY + 25 ) < horizLine.StartY )
+            if ( ( vLine.StartY + OCRConsts.CloseEnough ) < horizLine.StartY )
             {
                 return SearchDirectionOrientation.Before;
             }
             
-            if ( ( vLine.EndY - 25 ) > horizLine.StartY )
+            if ( ( vLine.EndY - OCRConsts.CloseEnough ) > horizLine.StartY )
             {
                 return SearchDirectionOrientation.After;
             }
@@ -301,20 +301,20 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
         {
             // Both is returned when neither end lines up within 25 with the matching end of the
             // intersecting line, so the line may need extending each way.
-            if ( Math.Abs( hLine.StartX - vertLine.StartX ) > 25 &&
-                Math.Abs( hLine.EndX - vertLine.EndX ) > 25 )
+            if ( Math.Abs( hLine.StartX - vertLine.StartX ) > OCRConsts.CloseEnough &&
+                Math.Abs( hLine.EndX - vertLine.EndX ) > OCRConsts.CloseEnough )
             {
             	return SearchDirectionOrientation.Both;
             }
 
             // With the start clear of the vertical line by more than 25, the search runs to the
             // left.
-            if ( ( hLine.StartX + 25 ) < vertLine.StartX )
+            if ( ( hLine.StartX + OCRConsts.CloseEnough ) < vertLine.StartX )
             {
                 return SearchDirectionOrientation.Before;
             }
             
-            if ( ( hLine.EndX - 25 ) > vertLine.StartX )
+            if ( ( hLine.EndX - OCRConsts.CloseEnough ) > vertLine.StartX )
             {
                 return SearchDirectionOrientation.After;
             }

@@ -108,28 +108,28 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR.RecognitionInfo
 			switch (retValue)
 			{
 				case ZoneLocationRelation.Above:
-					if (Math.Abs(aZone.Bottom - Top) <= 40)
+					if (Math.Abs(aZone.Bottom - Top) <= OCRConsts.PositionCloseEnough)
 					{
 						retValue = ZoneLocationRelation.ImmediatelyAbove;
 					}
 					break;
 
 				case ZoneLocationRelation.Below:
-					if (Math.Abs(Bottom - aZone.Top) <= 40)
+					if (Math.Abs(Bottom - aZone.Top) <= OCRConsts.PositionCloseEnough)
 					{
 						retValue = ZoneLocationRelation.ImmediatelyBelow;
 					}
 					break;
 
 				case ZoneLocationRelation.Before:
-					if (Math.Abs(aZone.Right - Left) <= 40)
+					if (Math.Abs(aZone.Right - Left) <= OCRConsts.PositionCloseEnough)
 					{
 						retValue = ZoneLocationRelation.ImmediatelyBefore;
 					}
 					break;
 
 				case ZoneLocationRelation.After:
-					if (Math.Abs(Right - aZone.Left) <= 40)
+					if (Math.Abs(Right - aZone.Left) <= OCRConsts.PositionCloseEnough)
 					{
 						retValue = ZoneLocationRelation.ImmediatelyAfter;
 					}
@@ -157,7 +157,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR.RecognitionInfo
 
 			double yRatio = smaller / larger;
 
-			return (xRatio >= 0.9) && (yRatio >= 0.9);
+			return (xRatio >= OCRConsts.SameSizeComparisonPercentage) && (yRatio >= OCRConsts.SameSizeComparisonPercentage);
 		}
 
 		#endregion
@@ -173,8 +173,8 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR.RecognitionInfo
 			// We allow for a 40 pixel boundary differential to still be considered aligned
 			// both horizontally and vertically.
 
-			if (Math.Abs(Left - aZone.Left) <= 40 && 
-				Math.Abs(Right - aZone.Right) <= 40)
+			if (Math.Abs(Left - aZone.Left) <= OCRConsts.PositionCloseEnough && 
+				Math.Abs(Right - aZone.Right) <= OCRConsts.PositionCloseEnough)
 			{
 				// The names are seen from the argument's side. When this zone ends before aZone
 				// starts, aZone lies lower down, and the result is Below.
@@ -187,8 +187,8 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR.RecognitionInfo
 					return ZoneLocationRelation.Above;
 				}
 			}
-			else if (Math.Abs(Top - aZone.Top) <= 40 && 
-				Math.Abs(Bottom - aZone.Bottom) <= 40)
+			else if (Math.Abs(Top - aZone.Top) <= OCRConsts.PositionCloseEnough && 
+				Math.Abs(Bottom - aZone.Bottom) <= OCRConsts.PositionCloseEnough)
 			{
 				if (Right <= aZone.Left)
 				{
