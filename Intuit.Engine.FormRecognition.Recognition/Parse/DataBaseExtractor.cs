@@ -414,7 +414,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                         }
                         // A value found without an identify match is less certain, so every value
                         // loses 20 confidence points.
-                        ConfidenceHelper.AdjustConfidence(resField.Values, -20.0);
+                        ConfidenceHelper.AdjustConfidence(resField.Values, ConfidenceHelper.LowDecreaseFactor);
                         break;
                     }
                 }
@@ -528,7 +528,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                 {
                     // A value cut out of text that also held another field's identity gets 20
                     // points less confidence, on top of any validation penalty.
-                    ConfidenceHelper.AdjustConfidence( resField.Values, -20.0 );
+                    ConfidenceHelper.AdjustConfidence( resField.Values, ConfidenceHelper.LowDecreaseFactor );
                 }
             }
 
@@ -870,7 +870,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                     // missing position. For example, order 4 with 2 boxes gives False at -20.
                     dataText = bool.FalseString;
                     success = this.DoExtractData(resValue, dataText);
-                    ConfidenceHelper.AdjustConfidence(resValue, -10 * (cbOrder - cbCount));
+                    ConfidenceHelper.AdjustConfidence(resValue, ConfidenceHelper.MultiDecreaseFactor * (cbOrder - cbCount));
                 }
                 //
                 // Adjust for the expected value
@@ -879,7 +879,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                 {
                     // An extra penalty for any mismatch between expected and found boxes. For
                     // example, 3 expected and 5 found gives -20, on top of any penalty above.
-                    ConfidenceHelper.AdjustConfidence(resValue, (Math.Max(cbExpected, cbCount) - Math.Min(cbExpected, cbCount)) * -10.0);
+                    ConfidenceHelper.AdjustConfidence(resValue, (Math.Max(cbExpected, cbCount) - Math.Min(cbExpected, cbCount)) * ConfidenceHelper.MultiDecreaseFactor);
                 }
             }
             else
@@ -887,7 +887,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                 success = this.DoExtractData(resValue, dataText);
                 // When no boxes were recognized, the text is parsed and the value loses 10 points
                 // per expected box. For example, 2 expected gives -20.
-                ConfidenceHelper.AdjustConfidence(resValue, cbExpected * -10.0);
+                ConfidenceHelper.AdjustConfidence(resValue, cbExpected * ConfidenceHelper.MultiDecreaseFactor);
             }
 
             return success;
@@ -915,7 +915,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 
                 // The match is wrapped at confidence 100 so the location cut can reuse the
                 // standard match list.
-                MatchResult curMatch = new MatchResult(match, 100);
+                MatchResult curMatch = new MatchResult(match, ConfidenceHelper.MaxDataConfidence);
                 MatchResults matches = new MatchResults();
                 matches.Add(curMatch);
 
@@ -956,7 +956,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                         //
                         // Drop the confidence since the regex didn't pass validation
                         // 
-                        confidence = ConfidenceHelper.AdjustConfidence(confidence, -25.0);
+                        confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.ValidationFactor);
                     }
 
                     //
@@ -964,7 +964,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                     // 
                     if ( IsExtractState ( ExtractionState.ZonesCombine ) == true )
                     {
-                        confidence = ConfidenceHelper.AdjustConfidence ( confidence, -20.0 );
+                        confidence = ConfidenceHelper.AdjustConfidence ( confidence, ConfidenceHelper.LowDecreaseFactor );
                     }
                 }
                 else
@@ -974,7 +974,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                     //
                     // Drop the confidence significantly since descriptors are required
                     // 
-                    confidence = ConfidenceHelper.AdjustConfidence(confidence, -40.0);
+                    confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.HighDecreaseFactor);
                 }
             }
 
@@ -1188,7 +1188,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                     //
                     // Drop the confidence since the regex didn't pass validation
                     // 
-                    ConfidenceHelper.AdjustConfidence(resValue, -25.0);
+                    ConfidenceHelper.AdjustConfidence(resValue, ConfidenceHelper.ValidationFactor);
                     AddStatus(DataExtractStatusType.DataNotValid, resValue.Line, DiagnosticApplicableTo.Field);
                 }
             }

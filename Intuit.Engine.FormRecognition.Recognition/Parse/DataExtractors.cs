@@ -12,7 +12,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
         protected string DoExtractAddress(string dataText, ref int confidence)
         {
             string result = string.Empty;
-            int cityConfidence = 100;
+            int cityConfidence = ConfidenceHelper.MaxDataConfidence;
             string city = DoExtractCity(dataText, ref cityConfidence);
 
             // A missing city forces its confidence to 0, so the averaging at the end pulls the
@@ -43,7 +43,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                     {
                         // The city exists but does not appear after the address pattern, so the
                         // whole remainder is kept as the street at a lower score.
-                        confidence = ConfidenceHelper.AdjustConfidence(confidence, -30);
+                        confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.MediumDecreaseFactor);
                     }
                 }
                 else
@@ -57,7 +57,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                         AddStatus(DataExtractStatusType.AddressCityCombined, -1,
                                 DiagnosticApplicableTo.Field);
                     }
-                    confidence = ConfidenceHelper.AdjustConfidence(confidence, -40);
+                    confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.HighDecreaseFactor);
                 }
             }
             // This averaging runs even when no address pattern matched and the result stays empty.
@@ -84,14 +84,14 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                 }
                 else
                 {
-                    confidence = ConfidenceHelper.AdjustConfidence(confidence, -20);
+                    confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.LowDecreaseFactor);
                 }//else
             }//if
             else
             {
                 // With no state found, the state score drops from its starting value, for example
                 // 100 to 60.
-                confidence = ConfidenceHelper.AdjustConfidence(confidence, -40);
+                confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.HighDecreaseFactor);
                 //If we don't get the state then it _might_ be combined with city.
                 if (DocField.DataType == RuleDataType.City)
                 {
@@ -126,9 +126,9 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
             // the limit gains 20.
             if (wordCount > maxWords)
                 confidence = ConfidenceHelper.AdjustConfidence
-                    (confidence, (wordCount - maxWords) * -10);
+                    (confidence, (wordCount - maxWords) * ConfidenceHelper.MultiDecreaseFactor);
             else
-                confidence = ConfidenceHelper.AdjustConfidence(confidence, 20);
+                confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.LowIncreaseFactor);
 
             return dataText;
         }
@@ -152,7 +152,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 
             // State confidence starts at 100, so a text with no prefixed state is penalised only
             // by the fixed deduction in the state step.
-            int stateConfidence = 100; //high by default in case there is no state prefixed
+            int stateConfidence = ConfidenceHelper.MaxDataConfidence; //high by default in case there is no state prefixed
             dataText = DoCitySubExtractState(dataText, ref stateConfidence);
             confidence = ConfidenceHelper.AverageConfidence(stateConfidence, confidence);
 
@@ -187,7 +187,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                 }
                 else
                 {
-                    confidence = ConfidenceHelper.AdjustConfidence(confidence, -40);
+                    confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.HighDecreaseFactor);
                 }
             }//if
 
@@ -199,7 +199,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
             if (wordCount >= maxWordCount)
             {
                 confidence = ConfidenceHelper.AdjustConfidence
-                        (confidence, (wordCount - maxWordCount) * -10);
+                        (confidence, (wordCount - maxWordCount) * ConfidenceHelper.MultiDecreaseFactor);
 
                 if (wordCount > maxWordCount)
                 {
@@ -217,7 +217,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
             // This is an extra deduction on top of any earlier ones for failed matches.
             if (result == string.Empty)
             {
-                confidence = ConfidenceHelper.AdjustConfidence(confidence, -40);
+                confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.HighDecreaseFactor);
             }
 
             // Only one trailing comma is dropped, as in a "City, State" layout.
@@ -251,7 +251,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
         {
             string value = string.Empty;
 
-            int stateConfidence = 100;
+            int stateConfidence = ConfidenceHelper.MaxDataConfidence;
             string state = DoExtractState(dataText, ref stateConfidence);
 
             MatchResult matchResult = null;
@@ -296,7 +296,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
         protected string DoExtractCountry(string dataText, ref int confidence)
         {
             // The zip score starts at 100 and is averaged into the country score at the end.
-            int zipConfidence = 100;
+            int zipConfidence = ConfidenceHelper.MaxDataConfidence;
             string zip = this.DoExtractZip(dataText, ref zipConfidence);
             string value = string.Empty;
 
@@ -317,12 +317,12 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                 }
                 else
                 {
-                    confidence = ConfidenceHelper.AdjustConfidence(confidence, -30);
+                    confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.MediumDecreaseFactor);
                 }
             }
             else
             {
-                confidence = ConfidenceHelper.AdjustConfidence(confidence, -40);
+                confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.HighDecreaseFactor);
             }
 
             confidence = ConfidenceHelper.AverageConfidence(confidence, zipConfidence);

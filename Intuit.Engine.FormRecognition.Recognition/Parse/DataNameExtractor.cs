@@ -81,7 +81,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
       //alpha left of suffix
       string text = dataText;
       MatchResult suffixMatch = null;
-      int suffixConfidence = 100;
+      int suffixConfidence = ConfidenceHelper.MaxDataConfidence;
       int maxWords = 0;
 
       //if suffix exists, trim suffix from string
@@ -167,33 +167,33 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
             if (!IsFirmName)
             {
               // Each word over the limit costs 10 points, e.g. 4 words with MaxWords 2 gives -20.
-              confidence = ConfidenceHelper.AdjustConfidence(confidence, (int)((wordCount - maxWords) * -10));
+              confidence = ConfidenceHelper.AdjustConfidence(confidence, (wordCount - maxWords) * ConfidenceHelper.MultiDecreaseFactor);
             }
             else
             {
-              confidence = ConfidenceHelper.AdjustConfidence(confidence, (int)(20));
+              confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.LowIncreaseFactor);
             }
           }
           else
           {
-            confidence = ConfidenceHelper.AdjustConfidence(confidence, (int)(20));
+            confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.LowIncreaseFactor);
           }
         }
         else
         {
           if (text == string.Empty)
           {
-            confidence = ConfidenceHelper.AdjustConfidence(confidence, (int)(-40));
+            confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.HighDecreaseFactor);
           }
           else
           {
-            confidence = ConfidenceHelper.AdjustConfidence(confidence, (int)(-20));
+            confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.LowDecreaseFactor);
           }
         }
       }
       else
       {
-        confidence = ConfidenceHelper.AdjustConfidence(confidence, (int)(-40));
+        confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.HighDecreaseFactor);
       }
 
       confidence = ConfidenceHelper.AverageConfidence(confidence, suffixConfidence);
@@ -209,7 +209,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 			// lines are not read as name words.
 			bool retVal = false;
 			int confidence = resValue.DataConfidence;
-      int confidenceAddress = 100;
+      int confidenceAddress = ConfidenceHelper.MaxDataConfidence;
       
 			//--
     
@@ -231,7 +231,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
         {
           //if specifii address was not matched, use complete text passthru
           text = dataText;
-          confidence = ConfidenceHelper.AdjustConfidence(confidence, (int)(-40));
+          confidence = ConfidenceHelper.AdjustConfidence(confidence, ConfidenceHelper.HighDecreaseFactor);
         }
       }
       else

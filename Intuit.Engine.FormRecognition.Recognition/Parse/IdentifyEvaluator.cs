@@ -22,7 +22,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 			if (matches.Count > 0)
 			{
 				// Average the match confidence...
-        matchConfidence = 100;
+        matchConfidence = ConfidenceHelper.MaxDataConfidence;
 
 				foreach(MatchResult m in matches)
 				{

@@ -189,7 +189,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 		/// </summary>
 		private int CalculateConfidence(string keyword, string pattern, string match, RuleCompareType compare)
 		{
-			int confidence = 100;
+			int confidence = ConfidenceHelper.MaxDataConfidence;
 
 			// - declare no match, set confidence to zero
 			if (match == string.Empty)
@@ -207,7 +207,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 				int keywordDiff = LevenshteinDistance(keyword.ToLower(), match.ToLower());
 				if (keywordDiff > 0)
 				{
-					confidence = ConfidenceHelper.AdjustConfidence(confidence, -(keywordDiff * 10));
+					confidence = ConfidenceHelper.AdjustConfidence(confidence, keywordDiff * ConfidenceHelper.MultiDecreaseFactor);
 				}
 				
 				// - word boundary matching decreses confidence
@@ -246,7 +246,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 				// - increase the diff order x2
 				if (boundaryDiff > 0)
 				{
-					confidence = ConfidenceHelper.AdjustConfidence(confidence, boundaryDiff * - 20);
+					confidence = ConfidenceHelper.AdjustConfidence(confidence, boundaryDiff * ConfidenceHelper.LowDecreaseFactor);
 				}
 			}
 			return confidence;

@@ -113,7 +113,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 			if(null == recDocument)
 			{
 				// An unrecognized page still gets confidence 100.
-				recResult.Confidence = 100;
+				recResult.Confidence = ConfidenceHelper.MaxDataConfidence;
 			}
 			return recDocument;
 		}

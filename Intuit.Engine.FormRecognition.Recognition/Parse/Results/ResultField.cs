@@ -14,7 +14,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse.Results
 	    /// <summary>
 	    /// Confidence starts at 100, and unlike ResultValue it is not clamped.
 	    /// </summary>
-	    private int          mFieldConfidence = 100;
+	    private int          mFieldConfidence = ConfidenceHelper.MaxDataConfidence;
 	    private ResultValues mValues = null;
 	    private ResultZoneRegion mZoneRegion = null;
         private bool mFieldFound = false;

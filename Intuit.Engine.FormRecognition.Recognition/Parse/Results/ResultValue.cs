@@ -13,8 +13,8 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse.Results
 		private string mValue = string.Empty;
 		private string mOriginalValue = string.Empty;
 		private string mDescriptor = string.Empty;
-		private int mDataConfidence = 100;
-		private int mDescriptorConfidence = 100;
+		private int mDataConfidence = ConfidenceHelper.MaxDataConfidence;
+		private int mDescriptorConfidence = ConfidenceHelper.MaxDataConfidence;
         private int mLine = 1;
 
 		public ResultValue()
@@ -79,7 +79,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse.Results
             set
                 {
                 // The value is clamped to the range 0 to 100, so -5 becomes 0 and 150 becomes 100.
-                mDataConfidence = Math.Min( Math.Max(0, value), 100 );
+                mDataConfidence = Math.Min( Math.Max(ConfidenceHelper.MinDataConfidence, value), ConfidenceHelper.MaxDataConfidence );
                 }
 		    }
         [XmlAttribute]
@@ -91,7 +91,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse.Results
                 }
             set
                 {
-                mDescriptorConfidence = Math.Min( Math.Max(0, value), 100 );
+                mDescriptorConfidence = Math.Min( Math.Max(ConfidenceHelper.MinDataConfidence, value), ConfidenceHelper.MaxDataConfidence );
                 }
             }
         [XmlAttribute]

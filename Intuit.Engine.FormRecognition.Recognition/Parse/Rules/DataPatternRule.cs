@@ -20,7 +20,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse.Rules
     /// Defaults to 100, which is also the DefaultValue, so it is written only when changed; the
     /// shown code sets no range.
     /// </summary>
-    private int mConfidence = 100;
+    private int mConfidence = ConfidenceHelper.MaxDataConfidence;
     private string mLookUp = string.Empty;
 
     public DataPatternRule()
@@ -66,7 +66,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse.Rules
     }
 
     [XmlAttribute]
-    [DefaultValue(100)]
+    [DefaultValue(ConfidenceHelper.MaxDataConfidence)]
     public int Confidence
     {
       get { return this.mConfidence; }
