@@ -136,7 +136,7 @@ namespace Intuit.Engine.FormRecognition.Recognition
 			// Messages use the field's label from the document rules. If no rule matches, the
 			// label is empty.
 			string fieldNumber = this.FindFieldText(fieldName);
-			string diagText = string.Format("Please verify the information for {0}. The information pulled from the source document did not match related data as expected.",
+			string diagText = string.Format(DiagMessage.ExpectedRelatedData,
 				fieldNumber);
 
 			this.mResultBuilder.AddDiagnostic(this.mRecResult, diagText, fieldName, 

@@ -172,11 +172,7 @@ namespace Intuit.Engine.FormRecognition.Recognition
       // Test the off condition
       if (PercentOf(fields.Count, totFields) > cConfidenceThresholdPercentage)
       {
-        string docErrorMessage = "The program is unable to accurately recognize the data on this form.  Reasons may include:\r\n\r\n" +
-          "Scan resolution should be 300 dots per inch (dpi).\r\n" +
-          "Clean, original documents provide the best results.\r\n" +
-          "The document format from this vendor may not be supported.\r\n\r\n" +
-          "Please review all fields for accuracy and edit as necessary.";
+        string docErrorMessage = DiagMessage.LowQualityForm;
 
         // Add our diagnostic to the document
         resultBuilder.AddDiagnostic(document.Diagnostics, docErrorMessage, "Form", DiagnosticType.Warning);

@@ -15,8 +15,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 	public class OCRProcessCheckBoxZone
 	{
 		/// <summary>
-		/// Fixed name of the file the native library writes into the results directory;
-		/// ProcessCheckboxes builds the same path from a literal.
+		/// Fixed name of the file the native library writes into the results directory.
 		/// </summary>
 		private const string cResultsFileName = "xboxrslt.xml";
 		[DllImport("KFLOCR.DLL", EntryPoint = "ProcessImage", CharSet = CharSet.Ansi, SetLastError = true, ExactSpelling = true, CallingConvention = CallingConvention.StdCall)]
@@ -194,10 +193,10 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 			// corner.
 			page.SaveImageArea(ImageType.BMP, tempFileName, recZone.Left, recZone.Top, recZone.Right, recZone.Bottom);
 			OCRProcessCheckBoxZone.ProcessImage(tempFileName, parametersfileName, tempPath);
-			XMLKFLOCRResults result = OCRProcessCheckBoxZone.LoadResults(tempPath + "xboxrslt.xml");
+			XMLKFLOCRResults result = OCRProcessCheckBoxZone.LoadResults(tempPath + cResultsFileName);
 			// The results file and the zone image are removed after loading so a later call cannot
 			// read stale results; if loading throws they are left behind.
-			File.Delete(tempPath + "xboxrslt.xml");
+			File.Delete(tempPath + cResultsFileName);
 			File.Delete(tempFileName);
 			return result;
 		}

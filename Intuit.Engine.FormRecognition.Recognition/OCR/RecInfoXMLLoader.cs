@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using System.Xml.XPath;
+using Intuit.Engine.FormRecognition.OCREngine;
 using Intuit.Engine.FormRecognition.OCRShared;
 using Intuit.Engine.FormRecognition.OCRSDKAccess;
 using Intuit.Engine.FormRecognition.Recognition.OCR.RecognitionInfo;
@@ -57,7 +58,7 @@ public class XMLKFLOCRResultsXMLOMRRectangle {
         public RecInfoXMLLoader() 
             {
             mNSManager = new XmlNamespaceManager(new NameTable());
-            mNSManager.AddNamespace(cNSPrefix, "http://www.scansoft.com/omnipage/xml/ssdoc-schema3.xsd");
+            mNSManager.AddNamespace(cNSPrefix, OCREngineXml.OCRNamespace);
             }
 
         private XPathNavigator LoadPageXML(IOCRPage ocrPage)

@@ -65,7 +65,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 
 				if (null == document)
 				{
-					string errmsg = string.Format("The program did not recognize the page {0} of the file {1} as a valid document.", recPage.PageNumber.ToString(), recInfo.ImageFileName);
+					string errmsg = string.Format(DiagMessage.UnrecognizedFormPage, recPage.PageNumber.ToString(), recInfo.ImageFileName);
 					// Add warning diagnostic to indicate problem...
 					mResultBuilder.AddDiagnostic(recResult.Diagnostics, errmsg, "Form", DiagnosticType.Warning, -1, DiagnosticApplicableTo.Form);
 				}

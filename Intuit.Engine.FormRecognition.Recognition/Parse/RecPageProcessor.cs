@@ -163,7 +163,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 				{
 					if (!field.Optional)
 					{
-						diagText = string.Format("We could not find {0} on this document. Please enter the information from your document into the correct input field.", field.ID);
+						diagText = string.Format(DiagMessage.FieldNotFound, field.ID);
 						this.mRecResultBuilder.AddDiagnostic(mRecResult.Diagnostics, 
 							diagText, field.MapID, DiagnosticType.Error);
 					}
@@ -171,7 +171,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 				else
 				{
 					//assume that a data was extracted so create a warning error for this
-					diagText = string.Format("The program did not recognize the label in the field {0} and had to interpret the information from the source document. \r\nPlease compare your source document to the information in the program and verify the data is correct.", field.ID);
+					diagText = string.Format(DiagMessage.KeywordSuspect, field.ID);
 					// A field found only by the extended search still counts as processed, but the
 					// user is warned to check its value.
 					this.mRecResultBuilder.AddDiagnostic(mRecResult.Diagnostics, 
@@ -307,45 +307,45 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 						break;
 					case DataExtractStatusType.InvalidExpression:
 						diagType = DiagnosticType.Error;
-						diagText = string.Format("Field {0} had an invalid data extraction expression specified.", docField.ID);
+						diagText = string.Format(DiagMessage.InvalidExpression, docField.ID);
 						break;
 					case DataExtractStatusType.Blank:
 						if (config.Logging.BlankData && !docField.Optional)
 						{
 							diagType = DiagnosticType.Information;
-							diagText = string.Format("The program did not recognize the information in the field {0}. The line on the source document was blank.", docField.ID);
+							diagText = string.Format(DiagMessage.FieldWasBlank, docField.ID);
 						}
 						break;
 					case DataExtractStatusType.DataModified:
 						if (config.Logging.ModifiedData)
 						{
 							diagType = DiagnosticType.Information;
-							diagText = string.Format("The program modified the information in the field {0}", docField.ID);
+							diagText = string.Format(DiagMessage.FieldModified, docField.ID);
 						}
 						break;
 					case DataExtractStatusType.DescriptorExpected:
 						diagType = DiagnosticType.Error;
-						diagText = string.Format("Please verify for {0} that there is no description to accompany this value.", docField.ID);
+						diagText = string.Format(DiagMessage.DescriptorNotFound, docField.ID);
 						break;
 					case DataExtractStatusType.CityThreshold:
 						diagType = DiagnosticType.Warning;
-						diagText = string.Format("The program did not fully recognize the information in the field {0}. The City line on the source document may includes part of the street address.", docField.ID);
+						diagText = string.Format(DiagMessage.CityThreshold, docField.ID);
 						break;
 					case DataExtractStatusType.CityStateCombined:
 						diagType = DiagnosticType.Warning;
-						diagText = string.Format("The program did not fully recognize the information in the field {0}. The City line on the source document may includes part of the state information.", docField.ID);
+						diagText = string.Format(DiagMessage.CityStateCombined, docField.ID);
 						break;
 					case DataExtractStatusType.AddressCityCombined:
 						diagType = DiagnosticType.Warning;
-						diagText = string.Format("The program did not fully recognize the information in the field {0}. The street address line on the source document may includes city, state, or zip code information.", docField.ID);
+						diagText = string.Format(DiagMessage.AddressCityCombined, docField.ID);
 						break;
 					case DataExtractStatusType.DataNotValid:
 						diagType = DiagnosticType.Error;
-						diagText = string.Format("Please verify the information for {0}. The information pulled from the source document was unusual data.", docField.ID);
+						diagText = string.Format(DiagMessage.DataNotValid, docField.ID);
 						break;
 					case DataExtractStatusType.DescriptorNotValid:
 						diagType = DiagnosticType.Error;
-						diagText = string.Format("Please verify the information for {0}. The description information pulled from the source document was unusual data.", docField.ID);
+						diagText = string.Format(DiagMessage.DescriptorNotValid, docField.ID);
 						break;
 					default:
 						// A new status type must be given a case here, or processing of the page

@@ -144,7 +144,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse.Results
 			//if nothing processed, log a diagnostic that the entire page was not recognized
 			if (!anyProcessed)
 			{
-				this.AddDiagnostic(image.Diagnostics, string.Format("The program did not recognize the document in the image file {0}.", this.mImageFileName), 
+				this.AddDiagnostic(image.Diagnostics, string.Format(DiagMessage.NoFormIdentified, this.mImageFileName), 
 					"Form", DiagnosticType.Warning);
 			}
 		}
@@ -158,7 +158,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse.Results
 			foreach (RecognitionResult recResult in this.mRecResults)
 			{
 				primaryID = recResult.EntityID;
-				if (primaryID != "undefined" && primaryID != string.Empty)
+				if (primaryID != ResultConst.UndefinedID && primaryID != string.Empty)
 				{
 					break;
 				}
@@ -167,11 +167,11 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse.Results
 			//if the primary entity id found was not "undefined" or
 			//empty, set it at all other remaining results that have an undefined or
 			//empty id as their entity id
-			if (primaryID != "undefined" && primaryID != string.Empty)
+			if (primaryID != ResultConst.UndefinedID && primaryID != string.Empty)
 			{
 				foreach (RecognitionResult recResult in this.mRecResults)
 				{
-					if (recResult.EntityID == string.Empty || recResult.EntityID == "undefined")
+					if (recResult.EntityID == string.Empty || recResult.EntityID == ResultConst.UndefinedID)
 					{
 						recResult.EntityID = primaryID;
 					}
@@ -189,7 +189,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse.Results
 			foreach (RecognitionResult recResult in this.mRecResults)
 			{
 				currEntityID = recResult.EntityID;
-				if (currEntityID == "undefined" || currEntityID == string.Empty)
+				if (currEntityID == ResultConst.UndefinedID || currEntityID == string.Empty)
 				{
 					// Numbers that earlier image files gave in the shared summary are skipped.
 					while (this.mRecSummary.Entities.Find("undefined " + counter.ToString()) != null)
