@@ -245,8 +245,8 @@ namespace Intuit.Engine.FormRecognition.Recognition
       if (totFields == 0)
         return 0;
 
-      double f = (double)flaggedFields;
-      double t = (double)totFields;
+      double f = flaggedFields;
+      double t = totFields;
       double r = (f / t) * 100.0;
       // Rounds to the nearest whole number, with midpoints going to the even value; 2 of 3 gives
       // 67.

@@ -49,11 +49,9 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
         public OCRLineCollection FilterLines( OCRLineFilter filter )
         {
             OCRLineCollection retVal = new OCRLineCollection();
-            OCRLine line;
 
-            foreach ( OCRLine ocrLine in this )
+            foreach ( OCRLine line in this )
             {
-                line = ocrLine as OCRLine; 
                 // A null filter keeps every line.
                 if ( filter == null || filter( line ) )
                 {

@@ -12,7 +12,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
         private OCRLineCollection m_Lines;
         private OCRLineCollection m_HorizLines;
         private OCRLineCollection m_VertLines;
-        public OCRLineManager() : this((OCRLineCollection)null)
+        public OCRLineManager() : this(null)
         {
         }
         public OCRLineManager(OCRLineCollection lines)
@@ -148,8 +148,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
         {
             // Horizontal lines spanning 128 pixels or fewer are discarded, so short strokes such
             // as checkbox edges do not count as ruled lines; vertical lines get no length filter.
-            bool result = Math.Abs(ocrLine.EndX - ocrLine.StartX) > 128;
-            return ocrLine.LineOrient == OCRLineOrientation.Horizontal && result;
+            return ocrLine.LineOrient == OCRLineOrientation.Horizontal && Math.Abs(ocrLine.EndX - ocrLine.StartX) > 128;
         }
         public OCRLine LeftMostVerticalLine
         {

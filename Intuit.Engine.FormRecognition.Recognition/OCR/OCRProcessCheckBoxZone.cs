@@ -35,7 +35,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 			omrParameters.FillPercentage = parameters.FillPercentage;
 			// Linear sizes scale with the plain ratio: a window of 10 pixels at 300 DPI becomes 20
 			// at 600 DPI and 5 at 150 DPI.
-			double ratio = (double)targetDPI / (double)baseDPI;
+			double ratio = (double)targetDPI / baseDPI;
 			omrParameters.HorizontalWindowSizeX = OCRProcessCheckBoxZone.AdjustPixelsForDPI(ratio, parameters.HorizontalWindowSizeX);
 			omrParameters.HorizontalWindowSizeY = OCRProcessCheckBoxZone.AdjustPixelsForDPI(ratio, parameters.HorizontalWindowSizeY);
 			omrParameters.MaximumLineLength = OCRProcessCheckBoxZone.AdjustPixelsForDPI(ratio, parameters.MaximumLineLength);
@@ -57,14 +57,14 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 		}
 		private static int AdjustPixelsForDPI(double ratio, int pixels)
 		{
-			return Convert.ToInt32(Math.Round((double)pixels * ratio));
+			return Convert.ToInt32(Math.Round(pixels * ratio));
 		}
 		private static double AdjustAreaForDPI(int targetDPI, int baseDPI, int originalArea)
 		{
 			// Equivalent to area * ratio * ratio; going through the side length keeps the rule as
 			// scaling a square box's side.
-			double ratio = (double)targetDPI / (double)baseDPI;
-			double area = (double)originalArea;
+			double ratio = (double)targetDPI / baseDPI;
+			double area = originalArea;
 			area = Math.Sqrt(area);
 			area *= ratio;
 			return area * area;

@@ -30,7 +30,6 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
             this.mOutputDirectory = imageOutputDirectory;
             RecognitionProgress.ActionMessage = "Creating Recognition Document";
             this.CopyDebugFile(imageFilename, "originalimage" + Path.GetExtension(imageFilename), 0);
-            RecInfo result;
             using (IOCRDocument ocrDocument = OCRProEngine.Instance.CreateNewDocument(imageFilename, true))
             {
                 int pageCount = ocrDocument.PageCount;
@@ -75,10 +74,8 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
                 }
                 RecognitionProgress.ActionMessage = "Creating Recognition Information";
                 RecInfoLoader recInfoLoader = this.CreateRecInfoLoader();
-                RecInfo recInfo = recInfoLoader.CreateRecInfo(zoneCollections, ocrDocument, imageFilename, this.mOutputDirectory, pageImageFiles, checkBoxImageFiles);
-                result = recInfo;
+                return recInfoLoader.CreateRecInfo(zoneCollections, ocrDocument, imageFilename, this.mOutputDirectory, pageImageFiles, checkBoxImageFiles);
             }
-            return result;
         }
         protected string OutputDirectory
         {
@@ -96,8 +93,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
         }
         protected virtual RecInfoLoader CreateRecInfoLoader()
         {
-            RecognitionConfig instance = RecognitionConfig.Instance;
-            switch (instance.ResultAPI)
+            switch (RecognitionConfig.Instance.ResultAPI)
             {
             case OCRResultAPI.IPro:
                 return new RecInfoIProLoader();
@@ -105,7 +101,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
                 return new RecInfoXMLLoader();
             default:
                 // Any result type other than IPro or SimpleXml is a configuration error.
-                throw new InvalidOperationException(string.Format("Unhandled result type {0} in CreateRecInfoLoader().", instance.ResultAPI));
+                throw new InvalidOperationException(string.Format("Unhandled result type {0} in CreateRecInfoLoader().", RecognitionConfig.Instance.ResultAPI));
             }
         }
         protected string SavePageImage(string imageName, IOCRPage ocrPage)

@@ -174,7 +174,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
             foreach (OCRLine ocrLine in ocrLines)
             {
                 // Set the pen's width.
-                this.mLinePen.Width = (float)ocrLine.Width;
+                this.mLinePen.Width = ocrLine.Width;
                 // Draw the line onto the graphics area.
                 this.mGraphics.DrawLine(this.mLinePen, XCoord(ocrLine.StartX), YCoord(ocrLine.StartY),
                     XCoord(ocrLine.EndX), YCoord(ocrLine.EndY));

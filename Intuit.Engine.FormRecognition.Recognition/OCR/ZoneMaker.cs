@@ -40,10 +40,8 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 		private Rectangle GetPageBorderRect(IOCRPage ocrPage)
 		{
 			// One-pixel inset from every image edge, so border lines lie inside the bitmap.
-			Rectangle pageBorderRect = Rectangle.FromLTRB(1, 1,
+			return Rectangle.FromLTRB(1, 1,
 				ocrPage.Image.Width - 2, ocrPage.Image.Height - 2);
-
-			return pageBorderRect;
 		}
 
 		private static void AddAdditionalLines(bool extendLines, OCRLineManager lineMgr, Rectangle borderRect)

@@ -42,19 +42,19 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 		{
 			double conf;
 	
-			conf = (double) (confidence1+confidence2);
+			conf = confidence1+confidence2;
 			conf = conf/2.0;
 			return Convert.ToInt32(Math.Round(conf, 0));
 		}
 
 		public static int AdjustConfidence(int confidence, double percentOf)
 		{
-			double conf = (double) confidence;
+			double conf = confidence;
 			
 			// Proportional rather than additive change: 80 with -25 gives 80 - 20 = 60. The result
 			// is then clamped to 0..100.
 			conf = (conf * percentOf/100.0) + conf;
-			conf = Math.Min(Math.Max(conf, (double) MinDataConfidence), (double)  MaxDataConfidence);
+			conf = Math.Min(Math.Max(conf, MinDataConfidence), MaxDataConfidence);
 			return Convert.ToInt32(Math.Round(conf, 0));
 		}
 		

@@ -189,7 +189,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
         /// </summary>
         protected bool IsExtractState(ExtractionState state)
         {
-            return ((this.m_ExtractState & state) == state?true:false);
+            return (this.m_ExtractState & state) == state;
         }
         /// <summary>
         /// Flags are only ever added during an extraction. Extract overwrites the whole state on
@@ -663,7 +663,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                         }
 
                         // The overall result stays true once any line has succeeded.
-                        success = success ? true : tempSuccess;
+                        success = success || tempSuccess;
                     }
 
                     //
@@ -796,7 +796,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                         dataText = DoPreExtractData(resValue, dataText);
                         tempSuccess = DoExtractData(resValue, dataText);
 
-                        success = tempSuccess ? true : success;
+                        success = tempSuccess || success;
                         // Line counts every evaluated zone, including failures, so a value's Line
                         // is its position among the zones tried. For example, values from the 1st
                         // and 3rd zones get lines 1 and 3.
@@ -821,7 +821,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
                     }
                 }
             }
-            foundMultiZones = (linkedZones.Count > 1?true:false);
+            foundMultiZones = linkedZones.Count > 1;
             return success;
         }
         /// <summary>

@@ -478,27 +478,23 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
             int minSeparators = Convert.ToInt32
                 (RecognitionConfig.Instance.DataTypeParameter(RuleDataType.Date, "MinSeperators"));
             if (minSeparators < 1) minSeparators = 1;
-            string result = @"[" + separators + "]{1," + minSeparators.ToString() + "}";
-
-            return result;
+            return @"[" + separators + "]{1," + minSeparators.ToString() + "}";
         }
 
         public static string DateExtractPattern()
         {
             string separator = DateSeparatorPattern();
-            string result =
+            return
                     DateMonthPattern + // Month is a 1 to 2 digit
                     separator +
                     DateDayPattern + // Day is a 1 to 2 digit
                     separator +
                     DateCenturyPattern; //Years is 4 digit, or if broken up 2 digits at a time
-            return result;
         }
 
         public static string DateTransformPattern()
         {
-            string separator = DateSeparatorPattern();
-            return separator;
+            return DateSeparatorPattern();
         }
 
         protected override bool DoExtractData(ResultValue resValue, string dataText)

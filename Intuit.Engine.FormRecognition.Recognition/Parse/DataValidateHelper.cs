@@ -237,7 +237,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 				}
 
 				// A failed non-value rule wins over any value match.
-				retVal = !retVal ? false : valuesMatch;
+				retVal = retVal && valuesMatch;
 			}
 
 			return retVal;

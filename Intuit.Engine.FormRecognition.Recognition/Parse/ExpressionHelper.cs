@@ -43,8 +43,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 			Regex rx = NewExpression(pattern, options);
 			Match match = rx.Match(text);
 			// Every result starts at confidence 100, whether or not the match succeeded.
-			MatchResult mr = new MatchResult(match, ConfidenceHelper.MaxDataConfidence);
-			return mr;
+			return new MatchResult(match, ConfidenceHelper.MaxDataConfidence);
 		}
 
 

@@ -126,12 +126,12 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse
 				return 0;
 			}
 			
-			decimal max = ((decimal)percentageRate/100.0M) * (decimal)keyword.Length;
-			decimal diff = max % (decimal)1;
+			decimal max = (percentageRate/100.0M) * keyword.Length;
+			decimal diff = max % 1;
 			max = max - diff;
-			if (diff > (decimal)0)
+			if (diff > 0)
 			{
-				max = max + (decimal)1;
+				max = max + 1;
 			}
 			max = System.Math.Round(max);
 			return System.Convert.ToInt32(max);

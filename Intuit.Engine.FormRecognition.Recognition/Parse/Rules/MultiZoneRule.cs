@@ -5,7 +5,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.Parse.Rules
 {
 	public class MultiZoneRule : IdentifyRule
 	{
-		public const string ElementName = "IdentifyZone";
+		public new const string ElementName = "IdentifyZone";
 
 		private RuleDataLocation mLocation = RuleDataLocation.Below;
 		private int mExpectedZones = 0;
