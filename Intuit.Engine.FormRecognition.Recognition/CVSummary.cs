@@ -1,4 +1,3 @@
-using System.Collections;
 using Intuit.Engine.FormRecognition.OCRValidation;
 using Intuit.Engine.FormRecognition.Recognition.Parse.Results;
 using Intuit.Engine.FormRecognition.Recognition.Parse.Rules;
@@ -35,7 +34,7 @@ namespace Intuit.Engine.FormRecognition.Recognition
       foreach (CVEntity entity in mEntities)
       {
         // The documents are walked as CVDocuments, which is what Save needs.
-        foreach (CVDocument document in (IEnumerable)entity.OCRDocuments)
+        foreach (CVDocument document in entity.OCRDocuments)
         {
           // Every document is saved, including ones the validation module never touched.
           document.Save();
