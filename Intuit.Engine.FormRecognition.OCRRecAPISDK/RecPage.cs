@@ -236,7 +236,7 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 			// Failure is reported as false rather than through SafeAPICall. Only a RECERR of zero
 			// counts as success.
 			RECERR nRet = RecAPI.kRecLocateZones(RAPI.SID, mPageHandle );
-			return ( nRet == (RECERR)0 );
+			return ( nRet == 0 );
 		}
 
 		/// <summary> 
@@ -246,7 +246,7 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 		public bool Recognize()
 		{
 			RECERR nRet = RecAPI.kRecRecognize(RAPI.SID, mPageHandle, null);
-			return ( nRet == (RECERR)0 );
+			return ( nRet == 0 );
 		}
 
 		/// <summary> 
