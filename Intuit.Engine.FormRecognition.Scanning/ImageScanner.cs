@@ -20,11 +20,11 @@ namespace Intuit.Engine.FormRecognition.Scanning
       {
         HideUI(scanner);
         scanner.Resolution = 300;
-        scanner.ColorMode = ScanColorMode.OCPCM_Grayscale;
+        scanner.ColorMode = ScanColorMode.ColorModeGray8;
       }
       string imageFile = OCRUtil.GetTempFilename(".tif");
       // On a failed scan an empty string is returned rather than the temporary file path.
-      if (!scanner.ScanPages(ScanFileFormat.OCSFF_MultiPageTIFF, imageFile))
+      if (!scanner.ScanPages(ScanFileFormat.FormatTIFF_MMR, imageFile))
         return String.Empty;
 
       if (OCRUtil.DebugMode) 
@@ -52,9 +52,9 @@ namespace Intuit.Engine.FormRecognition.Scanning
     {
       // The UI is only hidden when the scanner's UI control setting permits it; otherwise the mode
       // set during initialization stays.
-      if (scanner.UIControl == ScannerUIControl.OCSUIC_UserControlled || scanner.UIControl == ScannerUIControl.OCSUIC_Allow) 
+      if (scanner.UIControl == ScannerUIControl.scannerUIControlFull || scanner.UIControl == ScannerUIControl.scannerUIControlLimited) 
       {
-        scanner.UIMode = ScannerUIMode.OCSM_TransferSettingsHideUI;
+        scanner.UIMode = ScannerUIMode.scannerUIModeSilent;
       }
     }
 
@@ -101,9 +101,9 @@ namespace Intuit.Engine.FormRecognition.Scanning
 
     private void SetScannerUIMode(IOCRScanner scanner) 
     {
-      if (scanner.IsUIModeAvailable(ScannerUIMode.OCSM_SettingsOnly)) 
+      if (scanner.IsUIModeAvailable(ScannerUIMode.scannerUIModeDefault)) 
       {
-        scanner.UIMode = ScannerUIMode.OCSM_SettingsOnly;
+        scanner.UIMode = ScannerUIMode.scannerUIModeDefault;
       }
     }
 
