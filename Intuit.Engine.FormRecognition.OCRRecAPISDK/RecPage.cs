@@ -190,15 +190,15 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
 			mUserZones = null;
 			ZONE zone = new ZONE();
 			zone.rectBBox = new RECT();
-			// Only Background and OCR are accepted. Any other value throws before the engine is
+			// Only Template and Auto are accepted. Any other value throws before the engine is
 			// touched.
 			switch (zoneType)
 			{
-				case ZoneCreationType.Background:
+				case ZoneCreationType.Template:
 					zone.fm = FILLINGMETHOD.FM_COMB;
 					zone.rm = RECOGNITIONMODULE.RM_ALPHANUMERIC;
 					break;
-				case ZoneCreationType.OCR:
+				case ZoneCreationType.Auto:
 					zone.fm = FILLINGMETHOD.FM_FLOWINGTEXT;
 					zone.rm = RECOGNITIONMODULE.RM_OMNIFONT;
 					break;

@@ -49,19 +49,19 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
                 switch (lMode)
                 {
                     case RSDII.RSD_II_BINARY:
-                        return ScanColorMode.Binary;
+                        return ScanColorMode.ColorModeBlackWhite;
                     case RSDII.RSD_II_GRAYSCALE:
-                        return ScanColorMode.GrayScale;
+                        return ScanColorMode.ColorModeGray8;
                     case RSDII.RSD_II_COLOR_24:
-                        return ScanColorMode.Color;
+                        return ScanColorMode.ColorModeColor24;
                     case RSDII.RSD_II_COLOR_32:
                         return ScanColorMode.Color32;
                     case RSDII.RSD_II_COLOR_FREEFORMAT:
                         return ScanColorMode.FreeFormat;
-                    // Any unrecognized engine mode is reported as Binary rather than raising an
+                    // Any unrecognized engine mode is reported as black and white rather than raising an
                     // error.
                     default:
-                        return ScanColorMode.Binary;
+                        return ScanColorMode.ColorModeBlackWhite;
                 }
             }
             set
@@ -69,13 +69,13 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
                 RSDII lMode;
                 switch (value)
                 {
-                    case ScanColorMode.Binary:
+                    case ScanColorMode.ColorModeBlackWhite:
                         lMode = RSDII.RSD_II_BINARY;
                         break;
-                    case ScanColorMode.GrayScale:
+                    case ScanColorMode.ColorModeGray8:
                         lMode = RSDII.RSD_II_GRAYSCALE;
                         break;
-                    case ScanColorMode.Color:
+                    case ScanColorMode.ColorModeColor24:
                         lMode = RSDII.RSD_II_COLOR_24;
                         break;
                     case ScanColorMode.Color32:
@@ -121,13 +121,13 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
             RSDST engineUIMode;
             switch (scannerUIMode)
             {
-                case ScannerUIMode.ApplicationUI:
+                case ScannerUIMode.scannerUIModeSilent:
                     engineUIMode = RSDST.RSD_ST_APP_UI;
                     break;
-                case ScannerUIMode.NativeUI:
+                case ScannerUIMode.scannerUIModeForce:
                     engineUIMode = RSDST.RSD_ST_NATIVE_UI;
                     break;
-                case ScannerUIMode.SSMUI:
+                case ScannerUIMode.scannerUIModeDefault:
                     engineUIMode = RSDST.RSD_ST_SSM_UI;
                     break;
                 default:
@@ -139,14 +139,14 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
         /// <summary>
         /// Checks whether the specified UI option is available
         /// </summary>
-        /// <param name="scannerUIMode">ScannerUIMode enum (ApplicationUI, NativeUI or SSMUI)</param>
+        /// <param name="scannerUIMode">ScannerUIMode enum (silent, force or default)</param>
         public bool IsUIModeAvailable(ScannerUIMode scannerUIMode)
         {
             RSDST capabilities = 0;
             RAPI.SafeAPICall(RecAPI.kRecGetScanStartModeCapa(RAPI.SID, ref capabilities), "Getting scanner start modes");
             RSDST engineUIMode = GetEngineUIMode(scannerUIMode);
             // The capability value is a bit mask; the mode is available when its flag is set, for
-            // example a mask holding APP_UI and NATIVE_UI makes SSMUI unavailable.
+            // example a mask holding APP_UI and NATIVE_UI makes the default (SSM) mode unavailable.
             if ((capabilities & engineUIMode) == 0)
                 return false;
             return true;
@@ -156,21 +156,21 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
         {
             get
             {
-                // Defaults to SSMUI when the engine returns a start mode outside the three mapped
-                // values.
-                ScannerUIMode mode = ScannerUIMode.SSMUI;
+                // Defaults to the default (SSM) mode when the engine returns a start mode outside the
+                // three mapped values.
+                ScannerUIMode mode = ScannerUIMode.scannerUIModeDefault;
                 RSDST lMode = 0;
                 RAPI.SafeAPICall(RecAPI.kRecGetScanStartMode(RAPI.SID, ref lMode), "Getting current scanner start mode");
                 switch (lMode)
                 {
                     case RSDST.RSD_ST_APP_UI:
-                        mode = ScannerUIMode.ApplicationUI;
+                        mode = ScannerUIMode.scannerUIModeSilent;
                         break;
                     case RSDST.RSD_ST_NATIVE_UI:
-                        mode = ScannerUIMode.NativeUI;
+                        mode = ScannerUIMode.scannerUIModeForce;
                         break;
                     case RSDST.RSD_ST_SSM_UI:
-                        mode = ScannerUIMode.SSMUI;
+                        mode = ScannerUIMode.scannerUIModeDefault;
                         break;
                 }
                 return mode;
@@ -186,22 +186,22 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
         {
             get
             {
-                ScannerUIControl uIControl = ScannerUIControl.Mixed;
+                ScannerUIControl uIControl = ScannerUIControl.scannerUIControlFull;
                 RSDST uiModes = 0;
                 RAPI.SafeAPICall(RecAPI.kRecGetScanStartModeCapa(RAPI.SID, ref uiModes), "Getting scanner start modes");
                 bool hasApp = ((uiModes & RSDST.RSD_ST_APP_UI) != 0);
                 bool hasSSM = ((uiModes & RSDST.RSD_ST_SSM_UI) != 0);
                 bool hasNative = ((uiModes & RSDST.RSD_ST_NATIVE_UI) != 0);
-                // Application or SSM without native gives ApplicationOnly; with native as well
-                // gives Mixed. Native alone gives NativeOnly; an empty mask keeps the Mixed default.
+                // Application or SSM without native gives limited control; with native as well
+                // gives full. Native alone gives not supported; an empty mask keeps the full default.
                 if (hasApp || hasSSM)
                     if (!hasNative)
-                        uIControl = ScannerUIControl.ApplicationOnly;
+                        uIControl = ScannerUIControl.scannerUIControlLimited;
                 if (hasApp || hasSSM)
                     if (hasNative)
-                        uIControl = ScannerUIControl.Mixed;
+                        uIControl = ScannerUIControl.scannerUIControlFull;
                 if (!hasApp && !hasSSM && hasNative)
-                    uIControl = ScannerUIControl.NativeOnly;
+                    uIControl = ScannerUIControl.scannerUIControlNotSupported;
                 return uIControl;
             }
         }
@@ -269,7 +269,7 @@ namespace Intuit.Engine.FormRecognition.OCRRecAPISDK
                 case ScanFileFormat.Png:
                     engineScanFileFormat = IMF_FORMAT.IMF_PNG;
                     break;
-                case ScanFileFormat.Tiff:
+                case ScanFileFormat.FormatTIFF_MMR:
                     engineScanFileFormat = IMF_FORMAT.IMF_TIFFZIP;
                     break;
                 default:

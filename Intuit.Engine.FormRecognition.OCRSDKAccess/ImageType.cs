@@ -6,7 +6,6 @@ namespace Intuit.Engine.FormRecognition.OCRSDKAccess
     public enum ImageType
     {
         Tiff,
-        TIFF = Tiff,
         Gif,
         Png,
         Jpeg,

@@ -6,8 +6,6 @@ namespace Intuit.Engine.FormRecognition.OCRSDKAccess
         /// Multi-page TIFF, G4 compressed.
         /// </summary>
         FormatTIFF_MMR,
-        Tiff = FormatTIFF_MMR,
-        OCSFF_MultiPageTIFF = FormatTIFF_MMR,
         FormatTIFF_LZW,
         Png
     }

@@ -6,12 +6,7 @@ namespace Intuit.Engine.FormRecognition.OCRSDKAccess
         /// The scanner's own dialog is hidden.
         /// </summary>
         scannerUIModeSilent,
-        ApplicationUI = scannerUIModeSilent,
-        OCSM_TransferSettingsHideUI = scannerUIModeSilent,
         scannerUIModeDefault,
-        SSMUI = scannerUIModeDefault,
-        OCSM_SettingsOnly = scannerUIModeDefault,
-        scannerUIModeForce,
-        NativeUI = scannerUIModeForce
+        scannerUIModeForce
     }
 }

@@ -6,10 +6,6 @@ namespace Intuit.Engine.FormRecognition.OCRSDKAccess
     public enum ZoneCreationType
     {
         Auto,
-        OCR = Auto,
-        ZONE_CREATION_NORMAL = Auto,
-        Template,
-        Background = Template,
-        AsAutomatic = Template
+        Template
     }
 }

@@ -162,7 +162,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 				int left = rectangle.Left + offsetX;
 				int right = rectangle.Right + offsetX;
 				int bottom = rectangle.Bottom + offsetY;
-				page.CreateUserZone(left, top, right, bottom, ZoneCreationType.AsAutomatic);
+				page.CreateUserZone(left, top, right, bottom, ZoneCreationType.Template);
 			}
 			if (RecognitionConfig.Instance.Debug)
 			{

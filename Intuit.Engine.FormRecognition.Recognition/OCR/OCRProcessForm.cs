@@ -129,12 +129,12 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
                 string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(imageName);
                 int pageNumber = ocrPage.PageNumber + 1;
                 fileName = Path.Combine(Path.GetTempPath(), pageNumber + "-checkboximage" + fileNameWithoutExtension + ".tif");
-                ocrPage.SaveImage(ImageType.TIFF, fileName);
+                ocrPage.SaveImage(ImageType.Tiff, fileName);
             }
             // The checkbox image goes to a temp file, not the output directory; its debug copy is
             // made separately.
             fileName = OCRUtil.GetTempFilename(".tif");
-            ocrPage.SaveImage(ImageType.TIFF, fileName);
+            ocrPage.SaveImage(ImageType.Tiff, fileName);
             return fileName;
         }
         protected void CopyDebugFile(string sourceFile, string destFile, int pageNum)

@@ -93,7 +93,7 @@ namespace Intuit.Engine.FormRecognition.Recognition.OCR
 			{
 				// Passes the two corners directly; whether the page reads them as right/bottom or
 				// as width/height is up to IOCRPage.
-				ocrPage.CreateUserZone(rek.X1, rek.Y1, rek.X2, rek.Y2, ZoneCreationType.ZONE_CREATION_NORMAL);
+				ocrPage.CreateUserZone(rek.X1, rek.Y1, rek.X2, rek.Y2, ZoneCreationType.Auto);
 			}
 		}
 
