@@ -19,9 +19,7 @@ namespace Intuit.Engine.FormRecognition.OCRValidation
         public enum ValidationModeType
         {
             vEntity = 0,
-            vDocument = 1,
-            Automated = vEntity,
-            Document = vDocument
+            vDocument = 1
         }
 
 

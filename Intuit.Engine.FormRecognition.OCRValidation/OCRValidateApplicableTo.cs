@@ -8,9 +8,6 @@ namespace Intuit.Engine.FormRecognition.OCRValidation
 		/// <summary>
 		/// Form flags the whole document instead of a single field.
 		/// </summary>
-		Form,
-		All = FieldAndDescriptor,
-		OVALIDATE_ApplicationTo_Both = FieldAndDescriptor,
-		OTHERFORM = FieldAndDescriptor
+		Form
 	}
 }

@@ -31,9 +31,7 @@ namespace Intuit.Engine.FormRecognition.OCRValidation
 			if (plugin == null)
 				return false;
 
-			bool result = plugin.Execute(documents, document, customData);			
-
-			return result;
+			return plugin.Execute(documents, document, customData);
 		}
 
 		/// <summary>

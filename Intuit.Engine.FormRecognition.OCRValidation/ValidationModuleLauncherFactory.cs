@@ -5,7 +5,7 @@ namespace Intuit.Engine.FormRecognition.OCRValidation
 		public static IValidationModuleLauncher OCRFieldValidationPluginLauncher
 		{
 			// Returns a new launcher on each read, so callers never share selected check state.
-			get { return (IValidationModuleLauncher)(new ValidationModuleLauncher()); }
+			get { return new ValidationModuleLauncher(); }
 		}
 	}
 }
