@@ -57,7 +57,7 @@ namespace FormRecognition.Tests
 
 		/// <summary>
 		/// Runs the entity pass over one entity of result files, each document given as
-		/// "FIELD=value|value;FIELD=value", as 008 wraps them.
+		/// "FIELD=value|value;FIELD=value", as the recognition assembly wraps them.
 		/// </summary>
 		private static SummaryDocuments Validate(string form, params string[] documents)
 		{

@@ -26,7 +26,7 @@ namespace FormRecognition.Tests
 			"</Document></DocumentRules>";
 
 		/// <summary>
-		/// Runs the processor on the images as 004 joins it, and returns the summary.
+		/// Runs the processor on the images as the component joins it, and returns the summary.
 		/// </summary>
 		public static XmlDocument Recognize(string folder, string rules, params string[] images)
 		{

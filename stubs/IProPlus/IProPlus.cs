@@ -1,6 +1,6 @@
-// Stand-in for the OCR SDK's COM object model (the IPro engine that 006 wraps): engine, documents,
+// Stand-in for the OCR SDK's COM object model (the IPro engine that OCRIProSDK wraps): engine, documents,
 // pages, user zones, OCR zones, characters, removed lines, user dictionary and scanners, only the
-// members 006 calls. The work is done by OCRCore (tesseract, System.Drawing, LibTiff.NET, PDFsharp);
+// members OCRIProSDK calls. The work is done by OCRCore (tesseract, System.Drawing, LibTiff.NET, PDFsharp);
 // scanners are OCRCore's virtual scanners. No vendor licensing is modelled: Init takes any key.
 using System;
 using System.Collections;

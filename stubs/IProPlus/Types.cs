@@ -1,5 +1,5 @@
-// Stand-in for the OCR SDK's COM object model (the IPro engine that 006 wraps): its enums and
-// structs, only those 006 uses. It defines none of the names 006 also takes from OCRSDKAccess.
+// Stand-in for the OCR SDK's COM object model (the IPro engine that OCRIProSDK wraps): its enums and
+// structs, only those OCRIProSDK uses. It defines none of the names OCRIProSDK also takes from OCRSDKAccess.
 namespace IProPlus
 {
 	public enum tagIMF_FORMAT

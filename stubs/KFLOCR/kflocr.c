@@ -1,5 +1,5 @@
 /*
- * Stand-in for the native check-box finder KFLOCR.DLL that 008 (OCRProcessCheckBoxZone) calls
+ * Stand-in for the native check-box finder KFLOCR.DLL that OCRProcessCheckBoxZone calls
  * through P/Invoke: ProcessImage(imageFile, parametersFile, resultsDirectory).
  *
  * It reads the image area (an uncompressed 24- or 32-bit BMP) and the parameter file (the XML of

@@ -1,4 +1,4 @@
-// Stand-in for the OCR SDK's C API (the RecAPI engine that 007 wraps): only the functions 007
+// Stand-in for the OCR SDK's C API (the RecAPI engine that OCRRecAPISDK wraps): only the functions OCRRecAPISDK
 // calls, over handle tables of open files and loaded pages. The work is done by OCRCore
 // (tesseract, System.Drawing, LibTiff.NET, PDFsharp, poppler); scanners are OCRCore's virtual
 // scanners. No vendor licensing is modelled: the licence call takes any codes.

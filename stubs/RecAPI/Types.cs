@@ -1,5 +1,5 @@
-// Stand-in for the OCR SDK's C API (the RecAPI engine that 007 wraps): its error codes, enums and
-// structs, only those 007 uses. The values 007 relies on are kept (312851, -2147170995, 27, 256,
+// Stand-in for the OCR SDK's C API (the RecAPI engine that OCRRecAPISDK wraps): its error codes, enums and
+// structs, only those OCRRecAPISDK uses. The values it relies on are kept (312851, -2147170995, 27, 256,
 // ZT_FLOWTEXT = 0); the others are this stand-in's own.
 namespace ScanSoft.OmniPage.CSDK
 {
